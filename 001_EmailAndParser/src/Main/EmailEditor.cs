@@ -1,0 +1,281 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using System.Net.Mail;
+
+using EmailMachine.EmailSources;
+
+namespace EmailAndParser.Main
+{
+    /// <summary>
+    /// A user control with all the fields required to edit an email.
+    /// </summary>
+    public partial class EmailEditor : UserControl
+    {
+        #region CONSTRUCTORS
+
+        /// <summary>
+        /// Construct an empty email editor.
+        /// </summary>
+        public EmailEditor()
+        {
+            InitializeComponent();
+        }
+
+        #endregion // CONSTRUCTORS
+        #region LOAD METHODS
+
+        /// <summary>
+        /// Load the editor with an email provided as an LINQ generated Email item from the EmailMachine library.
+        /// </summary>
+        /// <param name="fill_with_this_email">The email to use for the editor.</param>
+        public void LoadWithEmailSourceEmail(Email fill_with_this_email)
+        {
+            // A null email leaves every box unchanged.
+            if (fill_with_this_email == null)
+                return;
+
+            string fromButNotSpecified = "";
+
+            // default values
+            string toEmail = fromButNotSpecified;
+            string fromName = fromButNotSpecified;
+            string subject = fromButNotSpecified;
+            string content = fromButNotSpecified;
+            string ccEmail = fromButNotSpecified;
+            string bccEmail = fromButNotSpecified;
+
+            // Loads the related field pairs so the lookups below run over the stored pairs.
+            fill_with_this_email.FieldValuePairs.Load();
+
+            try
+            {
+                // If a tag has no pair, FirstOrDefault returns null and reading FieldValue throws.
+                // The empty catch then leaves that field and every field after it at the empty
+                // default, so the order of these lines decides which values survive a missing tag.
+                toEmail = fill_with_this_email.FieldValuePairs.FirstOrDefault(ce => ce.FieldName == EmailMachine.Model.EMAIL_FieldTags.EmailToEmail).FieldValue;
+                fromName = fill_with_this_email.FieldValuePairs.FirstOrDefault(ce => ce.FieldName == EmailMachine.Model.EMAIL_FieldTags.EmailFromName).FieldValue;
+                subject = fill_with_this_email.FieldValuePairs.FirstOrDefault(ce => ce.FieldName == EmailMachine.Model.EMAIL_FieldTags.EmailSubject).FieldValue;
+                content = fill_with_this_email.FieldValuePairs.FirstOrDefault(ce => ce.FieldName == EmailMachine.Model.EMAIL_FieldTags.EmailText).FieldValue;
+                ccEmail = fill_with_this_email.FieldValuePairs.FirstOrDefault(ce => ce.FieldName == EmailMachine.Model.EMAIL_FieldTags.EmailCcEmail).FieldValue;
+                bccEmail = fill_with_this_email.FieldValuePairs.FirstOrDefault(ce => ce.FieldName == EmailMachine.Model.EMAIL_FieldTags.EmailBccEmail).FieldValue;
+            }
+            catch { }
+
+            // set text box properties
+            textBox_headersToEmail.Text = toEmail;
+            // Apart from ToEmail, the boxes hold something other than their names say: FromName
+            // holds the sender, CcEmail the subject, BccEmail the body, FromEmail the Cc list and
+            // Subject the Bcc list. The load, validate and export methods all keep this mapping,
+            // so a change to one box's role must be made in every one of them.
+            textBox_headersFromName.Text = fromName;
+            textBox_headersCcEmail.Text = subject;
+            textBox_headersBccEmail.Text = content;
+            textBox_headersFromEmail.Text = ccEmail;
+            textBox_headersSubject.Text = bccEmail;
+        }
+
+        /// <summary>
+        /// Load the editor with an email provided as a MailBee components .NET Library MailMessage.
+        /// </summary>
+        /// <param name="fill_with_this_email">The MailMessage for the editor to use.</param>
+        public void LoadWithMailBeeEmail(MailBee.Mime.MailMessage fill_with_this_email)
+        {
+            // A null message leaves every box unchanged.
+            if (fill_with_this_email == null)
+                return;
+
+            // set text box properties
+            textBox_headersToEmail.Text = fill_with_this_email.To.AsString;
+            textBox_headersFromName.Text = fill_with_this_email.From.AsString;
+            textBox_headersCcEmail.Text = fill_with_this_email.Subject;
+            textBox_headersBccEmail.Text = fill_with_this_email.BodyPlainText;
+            textBox_headersFromEmail.Text = fill_with_this_email.Cc.AsString;
+            textBox_headersSubject.Text = fill_with_this_email.Bcc.AsString;
+        }
+
+        #endregion // LOAD METHODS
+        #region RETRIEVE METHODS
+
+        /// <summary>
+        /// Checks if the email displayed in the editor won't throw an exception when validated by a 
+        /// .NET MailMessage object, and marks fields that are problematic.
+        /// </summary>
+        /// <returns>True if the email is valid, false if not.</returns>
+        public bool ValidateEmailFields()
+        {
+            MailMessage temporaryMailMessage = new MailMessage();
+            List<Control> fieldsToFlash = new List<Control>();
+
+            // attempt from email
+            try 
+            {
+                // MailAddress throws on empty or malformed text, so an empty sender box is flagged
+                // too.
+                temporaryMailMessage.From = new MailAddress(textBox_headersFromName.Text);
+            }
+            catch (Exception) 
+            {
+                fieldsToFlash.Add(textBox_headersFromName);
+            }
+
+            // attempt to email
+            if (textBox_headersToEmail.Text.Length > 0)
+            {
+                // Every character of the separator string splits the text, and empty pieces are
+                // dropped, so doubled or trailing separators add no empty address.
+                string[] toAddressesAsStrings = textBox_headersToEmail.Text.Split(Model.EMAIL_ADDRESS_SEPARATOR.ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+
+                foreach (string destination in toAddressesAsStrings)
+                {
+                    try 
+                    {
+                        temporaryMailMessage.To.Add(destination);
+                    } 
+                    catch (Exception)
+                    {
+                        // A box is listed once however many of its addresses fail, so it is
+                        // flashed only once.
+                        if (!fieldsToFlash.Exists(flagged => flagged == textBox_headersToEmail))
+                            fieldsToFlash.Add(textBox_headersToEmail);
+                    }
+                }
+            } 
+            else // no To email at all
+            {
+                // To is required; an empty Cc or Bcc box passes the check.
+                fieldsToFlash.Add(textBox_headersToEmail);
+            }
+
+            // attempt Cc email
+            if (textBox_headersFromEmail.Text.Length > 0)
+            {
+                string[] ccAddressesAsStrings = textBox_headersFromEmail.Text.Split(Model.EMAIL_ADDRESS_SEPARATOR.ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+
+                foreach (string destination in ccAddressesAsStrings)
+                {
+                    try 
+                    {
+                        temporaryMailMessage.CC.Add(destination);
+                    } 
+                    catch (Exception)
+                    {
+                        if (!fieldsToFlash.Exists(flagged => flagged == textBox_headersFromEmail))
+                            fieldsToFlash.Add(textBox_headersFromEmail);
+                    }
+                }
+            }
+
+            // attempt Bcc email
+            if (textBox_headersSubject.Text.Length > 0)
+            {
+                string[] bccAddressesAsStrings = textBox_headersSubject.Text.Split(Model.EMAIL_ADDRESS_SEPARATOR.ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+
+                foreach (string destination in bccAddressesAsStrings)
+                {
+                    try 
+                    {
+                        temporaryMailMessage.Bcc.Add(destination);
+                    } 
+                    catch (Exception)
+                    {
+                        if (!fieldsToFlash.Exists(flagged => flagged == textBox_headersSubject))
+                            fieldsToFlash.Add(textBox_headersSubject);
+                    }
+                }
+            }
+            
+            // attempt subject
+            if (textBox_headersCcEmail.Text.Length == 0)
+            {
+                // The subject, held in this box, must not be empty; the body box is never checked.
+                fieldsToFlash.Add(textBox_headersCcEmail);
+            }
+
+            // flash everything marked in red
+            if (fieldsToFlash.Count > 0)
+            {
+                // Every flagged box is flashed before the method returns, not only the first one.
+                foreach (Control toFlash in fieldsToFlash)
+                {
+                    string msg = "";
+                    if (toFlash.Text != null)
+                        msg = toFlash.Text;
+                    ControlFlasher.Start(toFlash, 5, 250, System.Drawing.Color.FromArgb(243, 132, 132), msg);
+                }
+
+                return false;
+            }
+                
+
+            return true;
+        }
+
+        /// <summary>
+        /// Get the email as an LINQ generated EmailMachine library email.
+        /// </summary>
+        /// <returns>The email.</returns>
+        public Email GetEmailAsEmailSourceEmail()
+        {
+            Email email = new Email();
+            
+            email.Uid = "";
+
+            email.FieldValuePairs.Add(new FieldValuePair() { FieldName = EmailMachine.Model.EMAIL_FieldTags.EmailSubject, FieldValue = textBox_headersCcEmail.Text });
+            email.FieldValuePairs.Add(new FieldValuePair() { FieldName = EmailMachine.Model.EMAIL_FieldTags.EmailFromName, FieldValue = textBox_headersFromName.Text });
+            email.FieldValuePairs.Add(new FieldValuePair() { FieldName = EmailMachine.Model.EMAIL_FieldTags.EmailToEmail, FieldValue = textBox_headersToEmail.Text });
+            email.FieldValuePairs.Add(new FieldValuePair() { FieldName = EmailMachine.Model.EMAIL_FieldTags.EmailText, FieldValue = textBox_headersBccEmail.Text });
+            email.FieldValuePairs.Add(new FieldValuePair() { FieldName = EmailMachine.Model.EMAIL_FieldTags.EmailCcEmail, FieldValue = textBox_headersFromEmail.Text });
+            email.FieldValuePairs.Add(new FieldValuePair() { FieldName = EmailMachine.Model.EMAIL_FieldTags.EmailBccEmail, FieldValue = textBox_headersSubject.Text });
+
+            // dates to current datetime
+            email.FieldValuePairs.Add(new FieldValuePair() { FieldName = EmailMachine.Model.EMAIL_FieldTags.ActualDate, FieldValue = DateTime.Now.ToString() });
+            // Each call reads the clock separately and formats the time with the current culture,
+            // so the three stamps may differ slightly and their text follows that culture.
+            email.FieldValuePairs.Add(new FieldValuePair() { FieldName = EmailMachine.Model.EMAIL_FieldTags.EDT_DateTime, FieldValue = DateTime.Now.ToString() });
+            email.FieldValuePairs.Add(new FieldValuePair() { FieldName = EmailMachine.Model.EMAIL_FieldTags.EMP_CMP_RemovalDateTime, FieldValue = DateTime.Now.ToString() });
+
+            // retrieve the EML file as byte[] from the MailBee version of the email
+          
+            MailBee.Mime.MailMessage fromWithEml = GetEmailAsMailBeeEmail();
+            
+            System.IO.MemoryStream mystream = new System.IO.MemoryStream();
+            
+            bool woot = fromWithEml.SaveMessage(mystream);
+            
+            // ToArray copies the whole stream content whatever its current position, so no rewind
+            // is needed after saving.
+            email.EmlFile = mystream.ToArray();
+
+            return email;
+        }
+
+        /// <summary>
+        /// Get the email as a MailBee components .NET library MailMessage.
+        /// </summary>
+        /// <returns>The email.</returns>
+        public MailBee.Mime.MailMessage GetEmailAsMailBeeEmail()
+        {
+            MailBee.Mime.MailMessage mailMessageComposition = new MailBee.Mime.MailMessage();
+
+            // Uses the same box mapping as the load methods: sender from FromName, subject from
+            // CcEmail, Cc from FromEmail, Bcc from Subject and body from BccEmail.
+            mailMessageComposition.From = MailBee.Mime.EmailAddress.Parse(textBox_headersFromName.Text);
+            mailMessageComposition.To = MailBee.Mime.EmailAddressCollection.Parse(textBox_headersToEmail.Text);
+            mailMessageComposition.Subject = textBox_headersCcEmail.Text;
+            mailMessageComposition.Cc = MailBee.Mime.EmailAddressCollection.Parse(textBox_headersFromEmail.Text);
+            mailMessageComposition.Bcc = MailBee.Mime.EmailAddressCollection.Parse(textBox_headersSubject.Text);
+            mailMessageComposition.BodyPlainText = textBox_headersBccEmail.Text;
+
+            return mailMessageComposition;
+        }
+
+        private void textBox_headersFromName_TextChanged(object sender, EventArgs e)
+        {
+
+        }
+
+        #endregion // RETRIEVE METHODS
+    }
+}
