@@ -267,7 +267,7 @@ namespace EmailAndParser.Actions
             this.editRunCondition.Location = new System.Drawing.Point(417, 62);
             this.editRunCondition.Margin = new System.Windows.Forms.Padding(4);
             this.editRunCondition.Name = "editRunCondition";
-            this.editRunCondition.selected_run_condition = EmailMachine.Actions.ActionBase.RunCondition.EmailMachineChecksForNewEmails;
+            this.editRunCondition.selected_run_condition = EmailMachine.Actions.ActionBase.RunCondition.NotSet;
             this.editRunCondition.Size = new System.Drawing.Size(315, 32);
             this.editRunCondition.TabIndex = 76;
             this.editRunCondition.SelectionChanged += new RunConditionComboBox.SelectionChangedHandler(this.editRunCondition_SelectionChanged);

@@ -50,7 +50,7 @@ namespace EmailAndParser.Actions
 
             switch (editRunCondition.selected_run_condition)
             {
-                case EmailMachine.Actions.ActionBase.RunCondition.EmailParserBegins:
+                case EmailMachine.Actions.ActionBase.RunCondition.WhenEmailsAreAvailableFromThisEmailSource:
                     {
                         List<object> items = new List<object>();
                         foreach (EmailMachine.EmailSources.EmailSourceBase email_source in EmailMachine.State.email_sources)
@@ -69,7 +69,7 @@ namespace EmailAndParser.Actions
                         editItem.Visible    = true;
                     }
                     break;
-                case EmailMachine.Actions.ActionBase.RunCondition.EmailParserComplete:
+                case EmailMachine.Actions.ActionBase.RunCondition.WhenFieldsAndEmailsAreAvailableFromEmailParser:
                     {
                         List<object> items = new List<object>();
                         foreach (EmailMachine.EmailParsers.EmailParserBase email_parser in EmailMachine.State.email_parsers)
@@ -81,7 +81,7 @@ namespace EmailAndParser.Actions
                         editItem.Visible = true;
                     }
                     break;
-                case EmailMachine.Actions.ActionBase.RunCondition.ActionBegins:
+                case EmailMachine.Actions.ActionBase.RunCondition.AfterThisActionSuccessfullyRuns:
                     {
                         List<object> items = new List<object>();
                         foreach (EmailMachine.Actions.ActionBase action in EmailMachine.State.actions)
@@ -96,7 +96,7 @@ namespace EmailAndParser.Actions
                         editItem.Visible    = true;
                     }
                     break;
-                case EmailMachine.Actions.ActionBase.RunCondition.ActionComplete:
+                case EmailMachine.Actions.ActionBase.RunCondition.AfterThisActionFails:
                     {
                         List<object> items = new List<object>();
                         foreach (EmailMachine.Actions.ActionBase action in EmailMachine.State.actions)
@@ -109,7 +109,7 @@ namespace EmailAndParser.Actions
                         editItem.Visible    = true;
                     }
                     break;
-                case EmailMachine.Actions.ActionBase.RunCondition.Every:
+                case EmailMachine.Actions.ActionBase.RunCondition.WhenCalledByThisScriptAction:
                     {
                         List<object> items = new List<object>();
                         foreach (EmailMachine.Actions.ActionBase action in EmailMachine.State.actions)
@@ -124,13 +124,13 @@ namespace EmailAndParser.Actions
                     break;
                 // Machine-wide conditions need no item, so the picker is hidden. On save the link
                 // is reset to 0.
-                case EmailMachine.Actions.ActionBase.RunCondition.EmailMachineStarts:
+                case EmailMachine.Actions.ActionBase.RunCondition.BeforeAnyEmailIsProcessed:
                     editItem.Visible    = false;
                     break;
-                case EmailMachine.Actions.ActionBase.RunCondition.EmailMachineStops:
+                case EmailMachine.Actions.ActionBase.RunCondition.AfterAllEmailsAreProcessed:
                     editItem.Visible    = false;
                     break;
-                case EmailMachine.Actions.ActionBase.RunCondition.EmailMachineChecksForNewEmails:
+                case EmailMachine.Actions.ActionBase.RunCondition.NotSet:
                     editItem.Visible    = false;
                     break;
                 // Any other condition also hides the item picker.
@@ -237,21 +237,21 @@ namespace EmailAndParser.Actions
             // The run condition is set first because both the sign of the link id and its reset to
             // 0 depend on it.
             resulting_action.run_condition                  = editRunCondition.selected_run_condition;
-            if (resulting_action.run_condition != EmailMachine.Actions.ActionBase.RunCondition.Every)
+            if (resulting_action.run_condition != EmailMachine.Actions.ActionBase.RunCondition.WhenCalledByThisScriptAction)
             {
                 resulting_action.apply_to_output_from_id        = editItem.selected_item_id;
             }
             else
             {
-                // Under the Every condition the linked item id is stored negated, so item 7 is
+                // Under WhenCalledByThisScriptAction the linked item id is stored negated, so item 7 is
                 // saved as -7. Every reader of the id takes Math.Abs to recover it. Keep the sign
                 // rule and those readers in step.
                 resulting_action.apply_to_output_from_id        = -editItem.selected_item_id;
             }
 
-            if (   resulting_action.run_condition == EmailMachine.Actions.ActionBase.RunCondition.EmailMachineStarts
-                || resulting_action.run_condition == EmailMachine.Actions.ActionBase.RunCondition.EmailMachineStops
-                || resulting_action.run_condition == EmailMachine.Actions.ActionBase.RunCondition.EmailMachineChecksForNewEmails)
+            if (   resulting_action.run_condition == EmailMachine.Actions.ActionBase.RunCondition.BeforeAnyEmailIsProcessed
+                || resulting_action.run_condition == EmailMachine.Actions.ActionBase.RunCondition.AfterAllEmailsAreProcessed
+                || resulting_action.run_condition == EmailMachine.Actions.ActionBase.RunCondition.NotSet)
             {
                 // Machine-wide conditions follow no item, so the link is forced to 0 whatever the
                 // hidden item picker still holds.
@@ -278,7 +278,7 @@ namespace EmailAndParser.Actions
             object item                     = null;
             List<EmailMachine.State.FieldNameList> available_fields = new List<EmailMachine.State.FieldNameList>();
 
-            // The sign is dropped because Every stores the id negated. An id of 0 means no item is
+            // The sign is dropped because WhenCalledByThisScriptAction stores the id negated. An id of 0 means no item is
             // linked, so the test gets an empty field list.
             int item_id = Math.Abs(editItem.selected_item_id);
             if (0 != item_id)
@@ -513,7 +513,7 @@ namespace EmailAndParser.Actions
             // editItem.Items, which the item id is then chosen from.
             this.editRunCondition.selected_run_condition    = action_being_modified.run_condition;
             this.editActionName.Text                        = action_being_modified.name;
-            // Math.Abs undoes the negation stored for Every, so the picker always receives the
+            // Math.Abs undoes the negation stored for WhenCalledByThisScriptAction, so the picker always receives the
             // positive item id.
             this.editItem.selected_item_id                  = Math.Abs(action_being_modified.apply_to_output_from_id);
         }

@@ -54,10 +54,10 @@ namespace EmailAndParser.Actions
 
 		public void AddFieldValue_callback(string field_name)
 		{
-			string field_place_holder = " {" + field_name + "} ";
+			string field_place_holder = "{{" + field_name + "}}";
 
 			// The placeholder is always appended at the end, wherever the caret is, e.g. "C:\mail"
-			// plus field "from" gives "C:\mail {from} ".
+			// plus field "from" gives "C:\mail{{from}}".
 			tbSaveHerePath.Text = tbSaveHerePath.Text + field_place_holder;
 		}
 		

@@ -42,33 +42,33 @@ namespace EmailAndParser.Actions
 			// SelectedIndexChanged, which may clear the right side just loaded.
 			switch (action_to_be_loaded.condition)
 			{
-				case ActionBifurcator.BifurcatorCondition.EqualsTo:
+				case ActionBifurcator.BifurcatorCondition.IsEqual:
 					cmb_condition.SelectedIndex = 0;
 					break;
-				case ActionBifurcator.BifurcatorCondition.DiffersFrom:
+				case ActionBifurcator.BifurcatorCondition.IsDifferent:
 					cmb_condition.SelectedIndex = 1;
 					break;
-				case ActionBifurcator.BifurcatorCondition.GreaterThan:
+				case ActionBifurcator.BifurcatorCondition.IsGreaterThan:
 					cmb_condition.SelectedIndex = 2;
 					break;
-				case ActionBifurcator.BifurcatorCondition.LesserThan:
+				case ActionBifurcator.BifurcatorCondition.IsLessThan:
 					cmb_condition.SelectedIndex = 3;
 					break;
-				case ActionBifurcator.BifurcatorCondition.LongerThan:
+				case ActionBifurcator.BifurcatorCondition.IsGreaterOrEqualThan:
 					cmb_condition.SelectedIndex = 4;
 					break;
-				case ActionBifurcator.BifurcatorCondition.ShorterThan:
+				case ActionBifurcator.BifurcatorCondition.IsLessOrEquealThan:
 					cmb_condition.SelectedIndex = 5;
 					break;
 
 				//text
-				case ActionBifurcator.BifurcatorCondition.LeftContainText:
+				case ActionBifurcator.BifurcatorCondition.ContainsCaseSensitive:
 					cmb_condition.SelectedIndex = 6;
 					break;
-				case ActionBifurcator.BifurcatorCondition.RightContainText:
+				case ActionBifurcator.BifurcatorCondition.ContainsCaseInsensitive:
 					cmb_condition.SelectedIndex = 7;
 					break;
-				case ActionBifurcator.BifurcatorCondition.RegularExpression:
+				case ActionBifurcator.BifurcatorCondition.ContainsAnything:
 					cmb_condition.SelectedIndex = 8;
 					break;
 				default:
@@ -82,40 +82,40 @@ namespace EmailAndParser.Actions
 			ActionBifurcator result = new ActionBifurcator();
 			result.left_side = txt_left_side.Text;
 			result.right_side = txt_right_side.Text;
-			// No selection (-1) falls to the default and saves EqualsTo.
+			// No selection (-1) falls to the default and saves IsEqual.
 			switch (cmb_condition.SelectedIndex)
 			{
 				case 0:
-					result.condition = ActionBifurcator.BifurcatorCondition.EqualsTo;
+					result.condition = ActionBifurcator.BifurcatorCondition.IsEqual;
 					break;
 				case 1:
-					result.condition = ActionBifurcator.BifurcatorCondition.DiffersFrom;
+					result.condition = ActionBifurcator.BifurcatorCondition.IsDifferent;
 					break;
 				case 2:
-					result.condition = ActionBifurcator.BifurcatorCondition.GreaterThan;
+					result.condition = ActionBifurcator.BifurcatorCondition.IsGreaterThan;
 					break;
 				case 3:
-					result.condition = ActionBifurcator.BifurcatorCondition.LesserThan;
+					result.condition = ActionBifurcator.BifurcatorCondition.IsLessThan;
 					break;
 				case 4:
-					result.condition = ActionBifurcator.BifurcatorCondition.LongerThan;
+					result.condition = ActionBifurcator.BifurcatorCondition.IsGreaterOrEqualThan;
 					break;
 				case 5:
-					result.condition = ActionBifurcator.BifurcatorCondition.ShorterThan;
+					result.condition = ActionBifurcator.BifurcatorCondition.IsLessOrEquealThan;
 					break;
 
 				// text
 				case 6:
-					result.condition = ActionBifurcator.BifurcatorCondition.LeftContainText;
+					result.condition = ActionBifurcator.BifurcatorCondition.ContainsCaseSensitive;
 					break;
 				case 7:
-					result.condition = ActionBifurcator.BifurcatorCondition.RightContainText;
+					result.condition = ActionBifurcator.BifurcatorCondition.ContainsCaseInsensitive;
 					break;
 				case 8:
-					result.condition = ActionBifurcator.BifurcatorCondition.RegularExpression;
+					result.condition = ActionBifurcator.BifurcatorCondition.ContainsAnything;
 					break;
 				default:
-					result.condition = ActionBifurcator.BifurcatorCondition.EqualsTo;
+					result.condition = ActionBifurcator.BifurcatorCondition.IsEqual;
 					break;
 			}
 			return result;
@@ -126,14 +126,14 @@ namespace EmailAndParser.Actions
 			availableFieldsList1.LoadAvailableFieldsFor(parent_object);
 		}
 
-		/// <param name="field_name">name of the field in the ampersands [ABCD], not the real name of the object</param>
+		/// <param name="field_name">name of the field, inserted as {{name}}</param>
 		public void AddFieldValue_callback(string field_name)
 		{
 			if (to_address == null)
 				return;
 
 			//build a string out of the name
-			string field_to_be_added = "[&" + field_name + "]";
+			string field_to_be_added = "{{" + field_name + "}}";
 
 			//insert this 
 			string current_text = to_address.Text;
@@ -146,7 +146,7 @@ namespace EmailAndParser.Actions
 				return;
 
 			// Setting Text puts the caret back at the start, so several inserts in a row stack at
-			// the front, e.g. "ab" with the caret at 1 and field X gives "a[&X]b".
+			// the front, e.g. "ab" with the caret at 1 and field X gives "a{{X}}b".
 			string new_text = current_text.Insert(to_address.SelectionStart, field_to_be_added);
 			to_address.Text = new_text;
 		}

@@ -390,8 +390,8 @@ namespace EmailAndParser.Actions
             // field is ignored.
             if (activefield == null)
                 return;
-            // For example, "inboxmessage:To" becomes "{inboxmessage:To}".
-            string str = "{" + field_name + "}";
+            // For example, "to" becomes "{{to}}".
+            string str = "{{" + field_name + "}}";
 
             string message = activefield.Text;
 

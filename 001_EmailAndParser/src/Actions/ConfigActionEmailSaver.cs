@@ -39,7 +39,7 @@ namespace EmailAndParser.Actions
 			lblSaveEmailsTo = new System.Windows.Forms.Label();
 			txtSaveEmailsTo = new System.Windows.Forms.TextBox();
 			btnBrowseEmailDest = new System.Windows.Forms.Button();
-			availableFieldsList1 = new EmailAndParser.AvailableFieldsList();
+			availableFieldsList1 = new AvailableFieldsList();
 			SuspendLayout();
 			//
 			// lblSaveEmailsTo
@@ -117,8 +117,8 @@ namespace EmailAndParser.Actions
 		public void AddFieldValue_callback(string field_name)
 		{
 			// Placeholders are always appended at the end, not at the caret, e.g. "C:\Mail\" plus
-			// field Subject gives "C:\Mail\[Subject]".
-			txtSaveEmailsTo.Text = txtSaveEmailsTo.Text + "[" + field_name + "]";
+			// field Subject gives "C:\Mail\{{Subject}}".
+			txtSaveEmailsTo.Text = txtSaveEmailsTo.Text + "{{" + field_name + "}}";
 		}
 
 		private void btnBrowseEmailDest_Click(object sender, EventArgs e)

@@ -13,9 +13,8 @@ namespace EmailAndParser.Actions
 
 		public void AddFieldValue_callback(string field_name)
 		{
-			// The placeholder is padded with a space on each side, so field "subject" inserts "
-			// {subject} " even between two words.
-			string field_place_holder = " {" + field_name + "} ";
+			// Field "subject" inserts "{{subject}}" at the caret.
+			string field_place_holder = "{{" + field_name + "}}";
 			
 			string txt = shell_to_execute.Text;
 			

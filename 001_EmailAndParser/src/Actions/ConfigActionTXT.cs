@@ -80,8 +80,8 @@ namespace EmailAndParser.Actions
 
         public void AddFieldValue_callback(string field_name)
         {
-            // Field "Subject" is inserted as "<<Subject>>" at the caret; any selected text stays.
-            string value_to_add = "<<" + field_name + ">>";
+            // Field "Subject" is inserted as "{{Subject}}" at the caret; any selected text stays.
+            string value_to_add = "{{" + field_name + "}}";
             string current_text = textTextBody.Text;
             if (textTextBody.SelectionStart < 0) return;
             if (textTextBody.SelectionStart > current_text.Length) return;

@@ -20,7 +20,7 @@ namespace EmailAndParser.Actions
             IconComboBox.IconComboBoxItem item;
 
             item = new IconComboBox.IconComboBoxItem();
-            item.text = "Always";
+            item.text = "When this email parser gives fields and emails";
             // Icon keys must match the names given in the designer's SetKeyName calls; an
             // unmatched key gives a null image.
             item.icon_16x16 = image_list.Images["lightning.png"];
@@ -30,37 +30,37 @@ namespace EmailAndParser.Actions
             int always_index = combo_box.Items.Add(item);
 
             item = new IconComboBox.IconComboBoxItem();
-            item.text = "If not yet run";
+            item.text = "When this email source or filter gives emails";
             item.icon_16x16 = image_list.Images["flag_green.png"];
             item.value = 2;
             int ifnotruned_index = combo_box.Items.Add(item);
 
             item = new IconComboBox.IconComboBoxItem();
-            item.text = "If previous action was successful";
+            item.text = "After this action runs successfully";
             item.icon_16x16 = image_list.Images["thumb_up.png"];
             item.value = 3;
             int ifpreviousaas_index = combo_box.Items.Add(item);
 
             item = new IconComboBox.IconComboBoxItem();
-            item.text = "If previous action was unsuccessfull";
+            item.text = "After this action fails";
             item.icon_16x16 = image_list.Images["thumb_up.png"];
             item.value = 4;
             int ifpreviousauaas_index = combo_box.Items.Add(item);
 
             item = new IconComboBox.IconComboBoxItem();
-            item.text = "If current email matches criteria";
+            item.text = "When called by this script action";
             item.icon_16x16 = image_list.Images["thumb_up.png"];
             item.value = 5;
             int ifcurrentemamaaia_index = combo_box.Items.Add(item);
 
             item = new IconComboBox.IconComboBoxItem();
-            item.text = "If current email does not match criteria";
+            item.text = "Before any email is processed";
             item.icon_16x16 = image_list.Images["flag_red.png"];
             item.value = 6;
             int ifcurrentemadnmmpaaia_index = combo_box.Items.Add(item);
 
             item = new IconComboBox.IconComboBoxItem();
-            item.text = "Never";
+            item.text = "After all emails are processed";
             item.icon_16x16 = image_list.Images["flag_red.png"];
             item.value = 7;
             int never_index = combo_box.Items.Add(item);
@@ -81,43 +81,43 @@ namespace EmailAndParser.Actions
 
         /// <summary>
         /// Maps between the stored item values and ActionBase.RunCondition. For example, setting
-        /// Never selects value 7, and reading it back returns Never.
+        /// AfterAllEmailsAreProcessed selects value 7, and reading it back returns it.
         /// </summary>
         public ActionBase.RunCondition selected_run_condition
         {
             get
             {
-                // Nothing selected reads as Unknown rather than failing.
+                // Nothing selected reads as NotSet rather than failing.
                 if (combo_box.SelectedItem == null)
-                    return ActionBase.RunCondition.Unknown;
+                    return ActionBase.RunCondition.NotSet;
 
                 switch (combo_box.SelectedItem.value)
                 {
-                    case 1: return ActionBase.RunCondition.Always;
-                    case 2: return ActionBase.RunCondition.IfNotRunYet;
-                    case 3: return ActionBase.RunCondition.IfPreviousActionWasSuccessful;
-                    case 4: return ActionBase.RunCondition.IfPreviousActionWasUnsuccessful;
-                    case 5: return ActionBase.RunCondition.IfCurrentEmailMatchesCriteria;
-                    case 6: return ActionBase.RunCondition.IfCurrentEmailDoesNotMatchesCriteria;
-                    case 7: return ActionBase.RunCondition.Never;
+                    case 1: return ActionBase.RunCondition.WhenFieldsAndEmailsAreAvailableFromEmailParser;
+                    case 2: return ActionBase.RunCondition.WhenEmailsAreAvailableFromThisEmailSource;
+                    case 3: return ActionBase.RunCondition.AfterThisActionSuccessfullyRuns;
+                    case 4: return ActionBase.RunCondition.AfterThisActionFails;
+                    case 5: return ActionBase.RunCondition.WhenCalledByThisScriptAction;
+                    case 6: return ActionBase.RunCondition.BeforeAnyEmailIsProcessed;
+                    case 7: return ActionBase.RunCondition.AfterAllEmailsAreProcessed;
                 }
 
-                // A selected value outside 1 to 7 also reads as Unknown.
-                return ActionBase.RunCondition.Unknown;
+                // A selected value outside 1 to 7 also reads as NotSet.
+                return ActionBase.RunCondition.NotSet;
             }
 
             set
             {
                 switch (value)
                 {
-                    case ActionBase.RunCondition.Always: combo_box.SelectedValue = 1; break;
-                    case ActionBase.RunCondition.IfNotRunYet: combo_box.SelectedValue = 2; break;
-                    case ActionBase.RunCondition.IfPreviousActionWasSuccessful: combo_box.SelectedValue = 3; break;
-                    case ActionBase.RunCondition.IfPreviousActionWasUnsuccessful: combo_box.SelectedValue = 4; break;
-                    case ActionBase.RunCondition.IfCurrentEmailMatchesCriteria: combo_box.SelectedValue = 5; break;
-                    case ActionBase.RunCondition.IfCurrentEmailDoesNotMatchesCriteria: combo_box.SelectedValue = 6; break;
-                    case ActionBase.RunCondition.Never: combo_box.SelectedValue = 7; break;
-                    // Unknown and any unlisted condition select value 0, which no item carries.
+                    case ActionBase.RunCondition.WhenFieldsAndEmailsAreAvailableFromEmailParser: combo_box.SelectedValue = 1; break;
+                    case ActionBase.RunCondition.WhenEmailsAreAvailableFromThisEmailSource: combo_box.SelectedValue = 2; break;
+                    case ActionBase.RunCondition.AfterThisActionSuccessfullyRuns: combo_box.SelectedValue = 3; break;
+                    case ActionBase.RunCondition.AfterThisActionFails: combo_box.SelectedValue = 4; break;
+                    case ActionBase.RunCondition.WhenCalledByThisScriptAction: combo_box.SelectedValue = 5; break;
+                    case ActionBase.RunCondition.BeforeAnyEmailIsProcessed: combo_box.SelectedValue = 6; break;
+                    case ActionBase.RunCondition.AfterAllEmailsAreProcessed: combo_box.SelectedValue = 7; break;
+                    // NotSet and any unlisted condition select value 0, which no item carries.
                     // The designer uses 0 as its starting value too.
                     default: combo_box.SelectedValue = 0; break;
                 }

@@ -63,7 +63,7 @@ namespace EmailAndParser.Main
             this.label6.Name = "label6";
             this.label6.Size = new System.Drawing.Size(56, 25);
             this.label6.TabIndex = 21;
-            this.label6.Text = "Content";
+            this.label6.Text = "Subject";
             this.label6.TextAlign = System.Drawing.ContentAlignment.BottomRight;
             // 
             // textBox_headersCcEmail
@@ -83,7 +83,7 @@ namespace EmailAndParser.Main
             this.label7.Name = "label7";
             this.label7.Size = new System.Drawing.Size(56, 25);
             this.label7.TabIndex = 19;
-            this.label7.Text = "Cc";
+            this.label7.Text = "Bcc";
             this.label7.TextAlign = System.Drawing.ContentAlignment.BottomRight;
             // 
             // textBox_headersSubject
@@ -103,7 +103,7 @@ namespace EmailAndParser.Main
             this.label2.Name = "label2";
             this.label2.Size = new System.Drawing.Size(56, 25);
             this.label2.TabIndex = 17;
-            this.label2.Text = "Subject";
+            this.label2.Text = "Cc";
             this.label2.TextAlign = System.Drawing.ContentAlignment.BottomRight;
             // 
             // textBox_headersFromEmail
@@ -122,7 +122,7 @@ namespace EmailAndParser.Main
             this.label3.Name = "label3";
             this.label3.Size = new System.Drawing.Size(56, 25);
             this.label3.TabIndex = 15;
-            this.label3.Text = "From";
+            this.label3.Text = "To";
             this.label3.TextAlign = System.Drawing.ContentAlignment.BottomRight;
             // 
             // textBox_headersToEmail
@@ -141,7 +141,7 @@ namespace EmailAndParser.Main
             this.label4.Name = "label4";
             this.label4.Size = new System.Drawing.Size(56, 25);
             this.label4.TabIndex = 13;
-            this.label4.Text = "To";
+            this.label4.Text = "From";
             this.label4.TextAlign = System.Drawing.ContentAlignment.BottomRight;
             // 
             // textBox_headersFromName

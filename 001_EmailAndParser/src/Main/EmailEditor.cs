@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Net.Mail;
 
+using EmailMachine;
 using EmailMachine.EmailSources;
 
 namespace EmailAndParser.Main

@@ -176,9 +176,9 @@ namespace EmailAndParser.Main
             showing_welcome_message = false;
         }
 
-        private delegate void ShowMessageDelegate(string text, MessageType message_type = MessageType.INFORMATION, NameValueCollection table = null, Email email_to_show = null);
+        private delegate void ShowMessageDelegate(string text, MessageType message_type = MessageType.general, NameValueCollection table = null, Email email_to_show = null);
 
-        public void ShowMessage(string message, MessageType message_type = MessageType.INFORMATION, NameValueCollection table = null, Email email_to_show = null)
+        public void ShowMessage(string message, MessageType message_type = MessageType.general, NameValueCollection table = null, Email email_to_show = null)
         {
             if (!State.saved_preferences.IsThisMessageBelowDetailLevel(message_type))
                 return;
@@ -196,7 +196,7 @@ namespace EmailAndParser.Main
                 // sometimes a message will "take over" the screen, and do so until the first new communication comes in
                 // build some elements for this
 
-                if (message_type == MessageType.CLIPBOARD)
+                if (message_type == MessageType.email_body)
                 {
                     var div0 = browser.Document.Body.AppendChild(browser.Document.CreateElement("div"));
                     var div2 = browser.Document.Body.AppendChild(browser.Document.CreateElement("div"));
@@ -237,7 +237,7 @@ namespace EmailAndParser.Main
         }
 
 
-        private HtmlElement newMessageElement(string time, string text, MessageType message_type = MessageType.INFORMATION, NameValueCollection table = null, Email email_to_show = null)
+        private HtmlElement newMessageElement(string time, string text, MessageType message_type = MessageType.general, NameValueCollection table = null, Email email_to_show = null)
         {
             var whole_wrapper = browser.Document.CreateElement("div");
 
@@ -258,21 +258,21 @@ namespace EmailAndParser.Main
 
             time_data_cell.InnerHtml = time;
 
-            if(message_type == MessageType.STANDARD_MESSAGE)
+            if(message_type == MessageType.title)
             {
                 message_cell.InnerHtml = "<br>" + text;
                 message_cell.Style = "text-align:left; font-weight:normal; " + table_style;
 
                 var el = whole_wrapper.AppendChild(time_table);
             }
-            else if(message_type == MessageType.SUBSTITUTED)
+            else if(message_type == MessageType.email_x_of_y)
             { 
                 message_cell.InnerHtml = text;
                 message_cell.Style = "white-space:nowrap; overflow-y:hidden; white-space:normal; font-size:12px; width: 600px; overflow-x: auto;" + table_style;
 
                 whole_wrapper.AppendChild(time_table);
             }
-            else if(message_type == MessageType.CLIPBOARD)
+            else if(message_type == MessageType.email_body)
             {
                 if (email_to_show != null)
                 {
@@ -286,7 +286,7 @@ namespace EmailAndParser.Main
                     var el = whole_wrapper.AppendChild(time_table);
                 }
             }
-            else if (message_type == MessageType.TABLE)
+            else if (message_type == MessageType.table_extracted_fields)
             {
                 if (table != null)
                 {
@@ -297,7 +297,7 @@ namespace EmailAndParser.Main
                     var el = whole_wrapper.AppendChild(time_table);
                 }
             }
-            else if(message_type == MessageType.MACHINE_MESSAGE)
+            else if(message_type == MessageType.start_and_finished)
             {
                 message_cell.InnerHtml = "<br>" + text;
                 message_cell.Style = "text-align:left; font-weight:normal; " + table_style;
@@ -387,14 +387,14 @@ namespace EmailAndParser.Main
             {
                 email_to_show.FieldValuePairs.Load();
 
-                sent_date = email_to_show.FieldValuePairs.First(x => x.FieldName == "send_time").FieldValue;
-                from = email_to_show.FieldValuePairs.First(x => x.FieldName == "email_from").FieldValue;
+                sent_date = email_to_show.FieldValuePairs.First(x => x.FieldName == "date_received_original").FieldValue;
+                from = email_to_show.FieldValuePairs.First(x => x.FieldName == "from").FieldValue;
                 subject = email_to_show.FieldValuePairs.First(x => x.FieldName == "subject").FieldValue;
 
                 if (subject.Length > 1000)
                     subject = subject.Substring(0, 1000) + "...";
 
-                body = email_to_show.FieldValuePairs.First(x => x.FieldName == "body").FieldValue;
+                body = email_to_show.FieldValuePairs.First(x => x.FieldName == "body_plain_text").FieldValue;
 
                 if (body.Length > 5000)
                     body = body.Substring(0, 5000) + "...";

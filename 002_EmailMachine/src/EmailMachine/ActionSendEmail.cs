@@ -71,6 +71,7 @@ namespace EmailMachine
             bool res_log = mailer.Login();
             output_handler.notify_message(StringTable.GetString(4276), OutputHandler.MessageType.general, null, null);            
             bool res_send = mailer.Send();
+            mailer.Disconnect();
             
             return true;
           }

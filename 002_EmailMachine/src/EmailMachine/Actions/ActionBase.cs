@@ -105,7 +105,17 @@ namespace EmailMachine.Actions
             output_handler.notify_message("");
             output_handler.notify_message(" of action: " + this.name, OutputHandler.MessageType.title);
 
-            bool success = this.RunSpecific(email_being_processed);
+            bool success;
+            try
+            {
+                success = this.RunSpecific(email_being_processed);
+            }
+            catch (Exception e)
+            {
+                // A failing action reports why and runs its failure chain.
+                output_handler.notify_message(e.Message, OutputHandler.MessageType.error);
+                success = false;
+            }
 
             var s = State.GetStorageFromAGivenEmail(email_being_processed);
             if (s != null) s.SaveChanges();

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
 using EmailMachine.EmailSources;
-using EmailMachine.Sessions;
 
 namespace EmailMachine.EmailParsers
 {
@@ -82,7 +81,7 @@ namespace EmailMachine.EmailParsers
             string textToRunExpressionOn = "";
             if (fe.get_value_from == FieldExpression.GetValueFrom.email_body)
             {
-                FieldValuePair fvp = email.FieldValuePairs.FirstOrDefault(sdfsdfd => sdfsdfd.FieldName == "email_body");
+                FieldValuePair fvp = email.FieldValuePairs.FirstOrDefault(sdfsdfd => sdfsdfd.FieldName == "body_plain_text");
                 if (fvp != null)
                 {
                     textToRunExpressionOn = fvp.FieldValue;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using EmailMachine.EmailSources;
-using GenericParsing;
 using MailBee.Mime;
 using System.Collections.Specialized;
 using System.Reflection;
@@ -22,7 +21,7 @@ namespace EmailMachine.EmailParsers
 
         public override void RunSpecific(Email email_to_parse)
         {
-            Assembly script_assembly = CreateNewAssemblyWithNewStringArrayHandler(script);
+            Assembly script_assembly = CompileScript(script);
             
             if (script_assembly == null)
             {
@@ -60,7 +59,7 @@ namespace EmailMachine.EmailParsers
             return fields;
         }
 
-        private Assembly CreateNewAssemblyWithNewStringArrayHandler(string script)
+        internal static Assembly CompileScript(string script)
         {
             Microsoft.CSharp.CSharpCodeProvider c = new Microsoft.CSharp.CSharpCodeProvider();            
 
@@ -68,6 +67,7 @@ namespace EmailMachine.EmailParsers
             cp.GenerateExecutable = false;
             cp.GenerateInMemory = true;
             cp.ReferencedAssemblies.Add(System.Reflection.Assembly.GetExecutingAssembly().Location);
+            cp.ReferencedAssemblies.Add("System.dll");
             cp.ReferencedAssemblies.Add("System.Web.dll");
 
             CompilerResults cr = c.CompileAssemblyFromSource(cp, script);

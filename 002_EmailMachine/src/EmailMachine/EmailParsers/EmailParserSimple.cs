@@ -162,7 +162,7 @@ namespace EmailMachine.EmailParsers
 
             string email_body = "";
 
-            FieldValuePair fvp = email_to_parse.FieldValuePairs.FirstOrDefault(p => p.FieldName == "email.parsermachine.message_source");
+            FieldValuePair fvp = email_to_parse.FieldValuePairs.FirstOrDefault(p => p.FieldName == "body_plain_text");
             if (fvp != null)
                 email_body = fvp.FieldValue;
 
@@ -372,7 +372,7 @@ namespace EmailMachine.EmailParsers
                         }
                         else
                         {
-                            return_region_position.EndIndex = match_index + char_pos + 1;
+                            return_region_position.EndIndex = match_index + char_pos;
                         }
                         return_region_position.StartIndex = return_region_position.EndIndex + 1;
 

@@ -31,6 +31,7 @@ namespace EmailMachine.EmailSources
             try
             {
                 output_handler.notify_message("opening pst file from path: " + PST_file_path, OutputHandler.MessageType.general, null, null);
+                pst_folder = null;
                 pst_handler = new PstReader(PST_file_path);
                PstFolderCollection pst_folders = pst_handler.GetPstRootFolders(true);
 
@@ -167,6 +168,7 @@ namespace EmailMachine.EmailSources
             try
             {
                 output_handler.notify_message("opening pst file from path: " + PST_file_path, OutputHandler.MessageType.general, null, null);
+                pst_folder = null;
                 pst_handler = new PstReader(PST_file_path);
                 PstFolderCollection pst_folders = pst_handler.GetPstRootFolders(true);
 
@@ -223,6 +225,9 @@ namespace EmailMachine.EmailSources
 
         public override void DeleteEmailFromSource(Email email_to_be_deleted)
         {
+            email_storage.DeleteObject(email_to_be_deleted);
+            email_storage.SaveChanges();
+            output_handler.notify_message("Email deleted from the storage of " + email_address, OutputHandler.MessageType.general, null, null);
         }
 
     }
