@@ -13,7 +13,6 @@ namespace EmailAndParser.Actions
     {
         private System.ComponentModel.IContainer components = null;
         private GroupBox groupBoxSMTP;
-        private PictureBox pictureBoxSMTP;
         private Label labelServer;
         private TextBox textBox_SMTP_server;
         private Label labelPort;
@@ -25,7 +24,6 @@ namespace EmailAndParser.Actions
         private Label labelPassword;
         private TextBox textBox_SMTP_password;
         private GroupBox groupBoxEmail;
-        private PictureBox pictureBoxEmail;
         private TextBox textBox_email_To;
         private TextBox textBox_email_From;
         private TextBox textBox_email_CC;
@@ -141,7 +139,6 @@ namespace EmailAndParser.Actions
         private void InitializeComponent()
         {
             this.groupBoxSMTP = new GroupBox();
-            this.pictureBoxSMTP = new PictureBox();
             this.labelServer = NewLabel("Server", 18, 22);
             this.textBox_SMTP_server = new TextBox();
             this.labelPort = NewLabel("Port", 286, 22);
@@ -153,7 +150,6 @@ namespace EmailAndParser.Actions
             this.labelPassword = NewLabel("Password", 446, 52);
             this.textBox_SMTP_password = new TextBox();
             this.groupBoxEmail = new GroupBox();
-            this.pictureBoxEmail = new PictureBox();
             this.textBox_email_To = NewEmailBox("textBox_email_To", 64, 19, 200);
             this.textBox_email_From = NewEmailBox("textBox_email_From", 318, 19, 200);
             this.textBox_email_CC = NewEmailBox("textBox_email_CC", 64, 45, 200);
@@ -167,7 +163,6 @@ namespace EmailAndParser.Actions
             // 
             // groupBoxSMTP
             // 
-            this.groupBoxSMTP.Controls.Add(this.pictureBoxSMTP);
             this.groupBoxSMTP.Controls.Add(this.labelServer);
             this.groupBoxSMTP.Controls.Add(this.textBox_SMTP_server);
             this.groupBoxSMTP.Controls.Add(this.labelPort);
@@ -183,13 +178,6 @@ namespace EmailAndParser.Actions
             this.groupBoxSMTP.Size = new Size(694, 80);
             this.groupBoxSMTP.TabStop = false;
             this.groupBoxSMTP.Text = "SMTP server";
-            // 
-            // pictureBoxSMTP
-            // 
-            this.pictureBoxSMTP.Image = global::EmailAndParser.Properties.Resources.server;
-            this.pictureBoxSMTP.Location = new Point(6, 0);
-            this.pictureBoxSMTP.Size = new Size(16, 16);
-            this.pictureBoxSMTP.TabStop = false;
             // 
             // textBox_SMTP_server
             // 
@@ -242,7 +230,6 @@ namespace EmailAndParser.Actions
             // 
             // groupBoxEmail
             // 
-            this.groupBoxEmail.Controls.Add(this.pictureBoxEmail);
             this.groupBoxEmail.Controls.Add(NewLabel("To", 35, 22));
             this.groupBoxEmail.Controls.Add(this.textBox_email_To);
             this.groupBoxEmail.Controls.Add(NewLabel("From", 281, 22));
@@ -261,13 +248,6 @@ namespace EmailAndParser.Actions
             this.groupBoxEmail.Size = new Size(694, 279);
             this.groupBoxEmail.TabStop = false;
             this.groupBoxEmail.Text = "Email";
-            // 
-            // pictureBoxEmail
-            // 
-            this.pictureBoxEmail.Image = global::EmailAndParser.Properties.Resources.email_icon;
-            this.pictureBoxEmail.Location = new Point(8, 0);
-            this.pictureBoxEmail.Size = new Size(16, 16);
-            this.pictureBoxEmail.TabStop = false;
             // 
             // textBox_email_Body
             // 
