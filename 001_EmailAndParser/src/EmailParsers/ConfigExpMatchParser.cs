@@ -303,7 +303,7 @@ namespace EmailAndParser.EmailParsers
             // 
             this.columnFieldName.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.None;
             this.columnFieldName.FillWeight = 189.6907F;
-            this.columnFieldName.HeaderText = "";
+            this.columnFieldName.HeaderText = "Field name";
             this.columnFieldName.MinimumWidth = 100;
             this.columnFieldName.Name = "columnFieldName";
             this.columnFieldName.ReadOnly = true;
@@ -314,7 +314,7 @@ namespace EmailAndParser.EmailParsers
             // columnExpression
             // 
             this.columnExpression.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.Fill;
-            this.columnExpression.HeaderText = "";
+            this.columnExpression.HeaderText = "Expression";
             this.columnExpression.MinimumWidth = 100;
             this.columnExpression.Name = "columnExpression";
             this.columnExpression.ReadOnly = true;
@@ -333,19 +333,22 @@ namespace EmailAndParser.EmailParsers
             // 
             this.toolStripMenuItem1.Name = "toolStripMenuItem1";
             this.toolStripMenuItem1.Size = new System.Drawing.Size(164, 22);
-            this.toolStripMenuItem1.Text = "";
+            this.toolStripMenuItem1.Text = "Add field";
+            this.toolStripMenuItem1.Click += new System.EventHandler(this.btnAddNewFieldRule_Click);
             // 
             // toolStripMenuItem2
             // 
             this.toolStripMenuItem2.Name = "toolStripMenuItem2";
             this.toolStripMenuItem2.Size = new System.Drawing.Size(164, 22);
-            this.toolStripMenuItem2.Text = "";
+            this.toolStripMenuItem2.Text = "Edit field";
+            this.toolStripMenuItem2.Click += new System.EventHandler(this.btnSelectedRuleEdit_Click);
             // 
             // toolStripMenuItem3
             // 
             this.toolStripMenuItem3.Name = "toolStripMenuItem3";
             this.toolStripMenuItem3.Size = new System.Drawing.Size(164, 22);
-            this.toolStripMenuItem3.Text = "";
+            this.toolStripMenuItem3.Text = "Remove field";
+            this.toolStripMenuItem3.Click += new System.EventHandler(this.btnDeleteRule_Click);
             // 
             // panelButtons
             // 
@@ -367,7 +370,7 @@ namespace EmailAndParser.EmailParsers
             this.btnAddNewFieldRule.Name = "btnAddNewFieldRule";
             this.btnAddNewFieldRule.Size = new System.Drawing.Size(150, 23);
             this.btnAddNewFieldRule.TabIndex = 23;
-            this.btnAddNewFieldRule.Text = "";
+            this.btnAddNewFieldRule.Text = "Add field";
             this.btnAddNewFieldRule.UseVisualStyleBackColor = true;
             this.btnAddNewFieldRule.Click += new System.EventHandler(this.btnAddNewFieldRule_Click);
             // 
@@ -379,7 +382,7 @@ namespace EmailAndParser.EmailParsers
             this.btnSelectedRuleEdit.Name = "btnSelectedRuleEdit";
             this.btnSelectedRuleEdit.Size = new System.Drawing.Size(150, 23);
             this.btnSelectedRuleEdit.TabIndex = 25;
-            this.btnSelectedRuleEdit.Text = "";
+            this.btnSelectedRuleEdit.Text = "Edit field";
             this.btnSelectedRuleEdit.UseVisualStyleBackColor = true;
             this.btnSelectedRuleEdit.Click += new System.EventHandler(this.btnSelectedRuleEdit_Click);
             // 
@@ -391,7 +394,7 @@ namespace EmailAndParser.EmailParsers
             this.btnDeleteRule.Name = "btnDeleteRule";
             this.btnDeleteRule.Size = new System.Drawing.Size(150, 23);
             this.btnDeleteRule.TabIndex = 24;
-            this.btnDeleteRule.Text = "";
+            this.btnDeleteRule.Text = "Remove field";
             this.btnDeleteRule.UseVisualStyleBackColor = true;
             this.btnDeleteRule.Click += new System.EventHandler(this.btnDeleteRule_Click);
             // 
@@ -405,7 +408,7 @@ namespace EmailAndParser.EmailParsers
             this.labelAddFirstFieldExpression.Padding = new System.Windows.Forms.Padding(8);
             this.labelAddFirstFieldExpression.Size = new System.Drawing.Size(214, 42);
             this.labelAddFirstFieldExpression.TabIndex = 24;
-            this.labelAddFirstFieldExpression.Text = "";
+            this.labelAddFirstFieldExpression.Text = "This parser has no fields yet.\n\nClick \"Add field\" below.";
             this.labelAddFirstFieldExpression.TextAlign = System.Drawing.ContentAlignment.TopCenter;
             // 
             // ConfigExpMatchParser

@@ -10,6 +10,7 @@ namespace EmailAndParser.Main
     /// </summary>
     public class MainForm : Form
     {
+        private readonly LeftPanel left_panel = new LeftPanel();
         private readonly OutputPanel output_panel = new OutputPanel();
         private readonly ToolStripButton run_button = new ToolStripButton("Run");
 
@@ -19,16 +20,20 @@ namespace EmailAndParser.Main
             Width = 1000;
             Height = 700;
             output_panel.Dock = DockStyle.Fill;
+            left_panel.Dock = DockStyle.Left;
+            left_panel.Width = 380;
             ToolStrip tool_strip = new ToolStrip();
             tool_strip.Items.Add(run_button);
             run_button.Click += run_button_Click;
             Controls.Add(output_panel);
+            Controls.Add(left_panel);
             Controls.Add(tool_strip);
         }
 
         protected override void OnLoad(EventArgs e)
         {
             State.LoadConfiguration();
+            left_panel.Refresh();
             base.OnLoad(e);
         }
 
@@ -43,6 +48,7 @@ namespace EmailAndParser.Main
             run_button.Enabled = false;
             OutputHandler output_handler = new OutputHandler();
             output_handler.notify_message = output_panel.ShowMessage;
+            output_handler.notify_running_item = left_panel.AnimateItem;
             new Thread(() =>
             {
                 try
@@ -55,6 +61,7 @@ namespace EmailAndParser.Main
                 }
                 BeginInvoke(new MethodInvoker(() =>
                 {
+                    left_panel.Refresh();
                     run_button.Enabled = true;
                 }));
             }).Start();
