@@ -62,6 +62,8 @@ namespace EmailAndParser.Tests
                 Assert.False(source.email_filters[0].enabled);
                 Click(panel, "activarElementoToolStripMenuItem_Click", 1);
                 Assert.True(source.email_filters[0].enabled);
+                // Each refresh replaces the rows: 2 sources, 1 filter, 2 actions and the 3 placeholder rows.
+                Assert.Equal(8, Private<ListView>(panel, "lst_EmailAndParsers").Items.Count);
             }
         }
     }

@@ -85,7 +85,7 @@ namespace EmailAndParser.Main
 			foreach (ListViewItem lvItem in lst_EmailAndParsers.SelectedItems) selection.Add(lvItem.Name);
 
 			//buscar los elementos del grupo e borrarlos
-			foreach (ListViewItem item in lst_EmailAndParsers.Items)
+			foreach (ListViewItem item in new System.Collections.ArrayList(lst_EmailAndParsers.Items))
 			{
 				if (item.Group == lst_EmailAndParsers.Groups[Glo.email_sources.group]/*eliminar todos los elementos del grupo email_sources*/)
 				{
@@ -147,7 +147,7 @@ namespace EmailAndParser.Main
 			//--- Actualizar la lista de Parsers
 
 			//buscar los elementos del grupo e borrarlos
-			foreach (ListViewItem item in lst_EmailAndParsers.Items)
+			foreach (ListViewItem item in new System.Collections.ArrayList(lst_EmailAndParsers.Items))
 			{
 				if (item.Group == lst_EmailAndParsers.Groups[Glo.email_parsers.group])
 				{
@@ -185,7 +185,7 @@ namespace EmailAndParser.Main
 			//--- Actualizar la lista de Actions
 
 			//buscar los elementos del grupo e borrarlos
-			foreach (ListViewItem item in lst_EmailAndParsers.Items)
+			foreach (ListViewItem item in new System.Collections.ArrayList(lst_EmailAndParsers.Items))
 			{
 				if (item.Group == lst_EmailAndParsers.Groups[Glo.actions.group])
 				{
