@@ -133,7 +133,7 @@ namespace EmailAndParser.Actions
             // AvailableFieldsList
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-            this.AutoScaleMode = AutoScaleMode.Font;
+            this.AutoScaleMode = AutoScaleMode.Inherit;
             this.Controls.Add(this.treeFields);
             this.Controls.Add(this.buttonInsert);
             this.Controls.Add(this.labelTitle);

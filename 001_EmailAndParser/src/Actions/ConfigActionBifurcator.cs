@@ -301,7 +301,7 @@ namespace EmailAndParser.Actions
 			// ConfigActionBifurcator
 			// 
 			this.AutoScaleDimensions = new SizeF(6F, 13F);
-			this.AutoScaleMode = AutoScaleMode.Font;
+			this.AutoScaleMode = AutoScaleMode.Inherit;
 			this.Controls.Add(this.label1);
 			this.Controls.Add(this.groupBox1);
 			this.Controls.Add(this.availableFieldsList1);

@@ -198,7 +198,7 @@ namespace EmailAndParser.Actions
             // ConfigActionDatabaseServer
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-            this.AutoScaleMode = AutoScaleMode.Font;
+            this.AutoScaleMode = AutoScaleMode.Inherit;
             this.Controls.Add(this.pictureBoxIcon);
             this.Controls.Add(this.labelServer);
             this.Controls.Add(this.textServer);

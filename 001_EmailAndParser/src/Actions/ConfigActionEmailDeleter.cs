@@ -61,7 +61,7 @@ namespace EmailAndParser.Actions
             // ConfigActionEmailDeleter
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-            this.AutoScaleMode = AutoScaleMode.Font;
+            this.AutoScaleMode = AutoScaleMode.Inherit;
             this.Controls.Add(this.pictureBoxIcon);
             this.Controls.Add(this.labelDescription);
             this.Name = "ConfigActionEmailDeleter";

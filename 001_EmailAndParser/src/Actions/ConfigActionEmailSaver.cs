@@ -79,7 +79,7 @@ namespace EmailAndParser.Actions
 			// EmailSaver
 			//
 			AutoScaleDimensions = new System.Drawing.SizeF(6.0F, 13.0F);
-			AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+			AutoScaleMode = System.Windows.Forms.AutoScaleMode.Inherit;
 			Controls.Add(lblSaveEmailsTo);
 			Controls.Add(txtSaveEmailsTo);
 			Controls.Add(btnBrowseEmailDest);

@@ -178,7 +178,7 @@ namespace EmailAndParser.Actions
             // ConfigActionExcel
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-            this.AutoScaleMode = AutoScaleMode.Font;
+            this.AutoScaleMode = AutoScaleMode.Inherit;
             this.Controls.Add(this.pictureBoxIcon);
             this.Controls.Add(this.labelFile);
             this.Controls.Add(this.textExcelFilePath);

@@ -156,7 +156,7 @@ namespace EmailAndParser.Actions
             // ConfigActionIterator
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-            this.AutoScaleMode = AutoScaleMode.Font;
+            this.AutoScaleMode = AutoScaleMode.Inherit;
             this.Controls.Add(this.FieldsGroupBox);
             this.Controls.Add(this.linkLabel4);
             this.Controls.Add(this.DescriptionLabel);

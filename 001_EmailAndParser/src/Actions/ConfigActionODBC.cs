@@ -123,7 +123,7 @@ namespace EmailAndParser.Actions
             // ConfigActionODBC
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-            this.AutoScaleMode = AutoScaleMode.Font;
+            this.AutoScaleMode = AutoScaleMode.Inherit;
             this.Controls.Add(this.pictureBoxIcon);
             this.Controls.Add(this.labelConnectionString);
             this.Controls.Add(this.textConnectionString);

@@ -154,7 +154,7 @@ namespace EmailAndParser.Actions
             // ConfigActionRun
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-            this.AutoScaleMode = AutoScaleMode.Font;
+            this.AutoScaleMode = AutoScaleMode.Inherit;
             this.Controls.Add(this.pictureBoxIcon);
             this.Controls.Add(this.labelProgram);
             this.Controls.Add(this.textProgramPath);

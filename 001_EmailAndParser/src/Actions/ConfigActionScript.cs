@@ -121,7 +121,7 @@ namespace EmailAndParser.Actions
             // ConfigActionScript
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-            this.AutoScaleMode = AutoScaleMode.Font;
+            this.AutoScaleMode = AutoScaleMode.Inherit;
             this.Controls.Add(this.pictureBoxIcon);
             this.Controls.Add(this.labelScript);
             this.Controls.Add(this.textScript);

@@ -266,7 +266,7 @@ namespace EmailAndParser.Actions
             // ConfigActionSendEmail
             // 
             this.AutoScaleDimensions = new SizeF(6F, 13F);
-            this.AutoScaleMode = AutoScaleMode.Font;
+            this.AutoScaleMode = AutoScaleMode.Inherit;
             this.Controls.Add(this.groupBoxSMTP);
             this.Controls.Add(this.groupBoxEmail);
             this.Name = "ConfigActionSendEmail";

@@ -86,7 +86,7 @@ namespace EmailAndParser.Actions
 			// ConfigActionShellCommand
 			// 
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Inherit;
 			this.Controls.Add(this.label_fields_hint);
 			this.Controls.Add(this.available_fields);
 			this.Controls.Add(this.label_command);

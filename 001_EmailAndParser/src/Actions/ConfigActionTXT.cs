@@ -232,7 +232,7 @@ namespace EmailAndParser.Actions
             // ConfigActionTXT
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Inherit;
             this.Controls.Add(this.labelTitle);
             this.Controls.Add(this.pictureBoxIcon);
             this.Controls.Add(this.labelEncoding);

@@ -414,7 +414,9 @@ namespace EmailAndParser.EmailParsers
             // ConfigExpMatchParser
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            // Inherit: scaled with the dialog that holds the panel (with Font, Mono scales the
+            // controls inside but not the panel itself).
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Inherit;
             this.BackColor = System.Drawing.Color.Transparent;
             this.Controls.Add(this.labelAddFirstFieldExpression);
             this.Controls.Add(this.dataGridView_field_and_rule_mapping);

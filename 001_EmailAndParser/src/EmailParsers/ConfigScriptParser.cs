@@ -81,8 +81,7 @@ namespace EmailAndParser.EmailParsers
             //
             // ConfigScriptParser
             //
-            this.AutoScaleDimensions = new SizeF(6F, 13F);
-            this.AutoScaleMode = AutoScaleMode.Font;
+            this.AutoScaleMode = AutoScaleMode.Inherit;
             this.Controls.Add(this.textBoxScript);
             this.Controls.Add(this.labelScript);
             this.Name = "ConfigScriptParser";

@@ -442,7 +442,9 @@ namespace EmailAndParser.EmailParsers
 			//ConfigSimpleParser
 			//
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
-			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+			// Inherit: scaled with the dialog that holds the panel (with Font, Mono scales the
+			// controls inside but not the panel itself).
+			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Inherit;
 			this.BackColor = System.Drawing.Color.Transparent;
 			this.Controls.Add(this.lbl_mensaje_inicial);
 			this.Controls.Add(this.DataGridView1);
