@@ -98,16 +98,23 @@ namespace EmailAndParser.Tests
         }
 
         [Fact]
-        public void DeleterRemovesTheEmailFromItsSourceStorage()
+        public void DeleterRemovesTheEmailAndTheNextRunDoesNotTakeItInAgain()
         {
-            EmailSourceOutlookFolder source = new EmailSourceOutlookFolder { id = 1, email_address = "inbox" };
+            Directory.CreateDirectory(Path.Combine(folder, "mailbox", "Inbox"));
+            File.WriteAllText(Path.Combine(folder, "mailbox", "Inbox", "1.eml"), TestSupport.Eml("Order 42", "Order number: 42"));
+            EmailSourceOutlookFolder source = new EmailSourceOutlookFolder { id = 1, email_address = "inbox", PST_file_path = Path.Combine(folder, "mailbox"), outlook_folder = "Inbox" };
             State.email_sources.Add(source);
-            Email email = MakeEmail();
-            source.email_storage.AddToEmails(email);
-            source.email_storage.SaveChanges();
-            ActionEmailDeleter deleter = New(new ActionEmailDeleter { apply_to_output_from_id = 1, run_condition = ActionBase.RunCondition.WhenEmailsAreAvailableFromThisEmailSource }, 2);
-            Assert.True(deleter.Run(email));
-            Assert.Empty(new EmailStorageContainer(source.EmailStorageFilePath()).Emails);
+            New(new ActionEmailDeleter { apply_to_output_from_id = 1, run_condition = ActionBase.RunCondition.WhenEmailsAreAvailableFromThisEmailSource }, 2);
+            ActionTXT after_delete = Marker(2, ActionBase.RunCondition.AfterThisActionSuccessfullyRuns);
+
+            State.RunEmailMachine(new OutputHandler());
+            State.RunEmailMachine(new OutputHandler());
+
+            Assert.Equal("Order 42" + Environment.NewLine, Ran(after_delete));
+            Email record = new EmailStorageContainer(source.EmailStorageFilePath()).Emails.Single();
+            Assert.True(record.Processed);
+            Assert.Null(record.EmlFile);
+            Assert.Empty(record.FieldValuePairs);
         }
 
         [Fact]
@@ -186,7 +193,10 @@ namespace EmailAndParser.Tests
             ActionMySQL mysql = New(new ActionMySQL { database = "emailandparser", user_name = "emailandparser", password = "emailandparser",
                 sql_sentence = "INSERT INTO action_test (subject, amount) VALUES ({{subject}}, '{{amount}}')" });
             Assert.True(mysql.Run(MakeEmail()));
-            Assert.Equal(new[] { "Order 42 it's \"new\"|150" }, Query(new MySqlConnector.MySqlConnection(mysql_connection), "SELECT subject, amount FROM action_test"));
+            mysql.sql_sentence = "INSERT INTO action_test (subject, amount) VALUES ('Re: {{subject}} ''{{amount}}''', 7)";
+            Assert.True(mysql.Run(MakeEmail()));
+            Assert.Equal(new[] { "Order 42 it's \"new\"|150", "Re: Order 42 it's \"new\" '150'|7" },
+                Query(new MySqlConnector.MySqlConnection(mysql_connection), "SELECT subject, amount FROM action_test ORDER BY amount DESC"));
         }
 
         [Fact]
@@ -280,6 +290,15 @@ public class Sample : ScriptBasedAction
             Assert.True(iterator.Run(MakeEmail()));
             string n = Environment.NewLine;
             Assert.Equal("pen=3 150" + n + "ink= 150" + n, Ran(child));
+
+            // The action dialog's Test runs a copy of the saved action: the child takes the copy's email.
+            ActionIterator copy = new ActionIterator { id = 1, iterate_on_these_fields = new List<string> { "item" } };
+            Email typed = new Email();
+            typed.FieldValuePairs.Add(new FieldValuePair { FieldName = "item", FieldValue = "cup" });
+            typed.FieldValuePairs.Add(new FieldValuePair { FieldName = "item", FieldValue = "mug" });
+            File.Delete(child.TXT_file_path);
+            Assert.True(copy.Run(typed));
+            Assert.Equal("cup= " + n + "mug= " + n, Ran(child));
         }
     }
 }

@@ -32,6 +32,18 @@ namespace EmailAndParser.Tests
         }
 
         [Fact]
+        public void ClockSetBackBeforeTheTrialStartOrTheLastRunIsABadLicence()
+        {
+            WriteTrialStart(DateTime.Now.AddDays(400));
+            Assert.Equal(State.LicenseStatusEnum.BadLicenseScenario, State.GetLicenseStatus());
+
+            DateTime start = DateTime.Now.AddDays(-10);
+            File.WriteAllLines(Path.Combine(folder, "trial.dat"), new[] { start.Ticks.ToString(), DateTime.Now.AddDays(2).Ticks.ToString(), "1", "0" });
+            Assert.Equal(State.LicenseStatusEnum.BadLicenseScenario, State.GetLicenseStatus());
+            Assert.Equal(0, State.GetDaysLeft());
+        }
+
+        [Fact]
         public void TypedKeyIsStoredAndRefused()
         {
             WriteTrialStart(DateTime.Now.AddDays(-10.5));

@@ -48,6 +48,25 @@ namespace EmailAndParser.Tests
         }
 
         [Fact]
+        public void SimpleParserCountsLinesAndCharsAlikeForBothLineEndings()
+        {
+            foreach (string line_end in new[] { "\n", "\r\n" })
+            {
+                EmailParserSimple parser = new EmailParserSimple();
+                Rule order = NewRule("order", Delimiter.specific_position, "", Delimiter.specific_position, "");
+                order.start_line_pos = 2; order.start_char_pos = 8; order.end_line_pos = 2; order.end_char_pos = 13;
+                parser.field_rules.Add(order);
+                Rule line = NewRule("line", Delimiter.specific_position, "", Delimiter.end_of_line, "");
+                line.start_line_pos = 2; line.start_char_pos = 1;
+                parser.field_rules.Add(line);
+                Email email = TestSupport.Email("Order", "Customer: Dave" + line_end + "Order: #2001; Total: 42.10 EUR" + line_end);
+                parser.RunSpecific(email);
+                Assert.Equal(new[] { "2001" }, TestSupport.Values(email, "order"));
+                Assert.Equal(new[] { "Order: #2001; Total: 42.10 EUR" }, TestSupport.Values(email, "line"));
+            }
+        }
+
+        [Fact]
         public void SimpleParserTakesOnlyTheFirstOccurrenceUnlessMultipleAreAllowed()
         {
             EmailParserSimple parser = new EmailParserSimple();

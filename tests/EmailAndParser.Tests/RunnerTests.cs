@@ -16,6 +16,7 @@ namespace EmailAndParser.Tests
         readonly string folder = TestSupport.NewDataFolder();
         readonly string output;
         readonly List<string> messages = new List<string>();
+        readonly List<Email> shown_emails = new List<Email>();
         readonly EmailSourceOutlookFolder source;
         readonly EmailFilter filter;
         readonly EmailParserExpMatch parser;
@@ -51,7 +52,11 @@ namespace EmailAndParser.Tests
         string[] Run()
         {
             OutputHandler output_handler = new OutputHandler();
-            output_handler.notify_message = (msg, type, table, email) => messages.Add(msg);
+            output_handler.notify_message = (msg, type, table, email) =>
+            {
+                messages.Add(msg);
+                if (type == OutputHandler.MessageType.email_body) shown_emails.Add(email);
+            };
             State.RunEmailMachine(output_handler);
             return File.Exists(output) ? File.ReadAllLines(output) : new string[0];
         }
@@ -62,6 +67,7 @@ namespace EmailAndParser.Tests
             Txt(4, "{{subject}}: {{total}}", ActionBase.RunCondition.WhenFieldsAndEmailsAreAvailableFromEmailParser, 3);
             Txt(5, "not an invoice: {{subject}}", ActionBase.RunCondition.WhenEmailsAreAvailableFromThisEmailSource, -2);
             Assert.Equal(new[] { "invoice 1: 75", "not an invoice: newsletter" }, Run());
+            Assert.Equal(new[] { "invoice 1", "newsletter" }, shown_emails.Select(e => TestSupport.Values(e, "subject").Single()).OrderBy(s => s));
             Assert.Equal(2, Run().Length);
             Assert.All(source.email_storage.Emails, e => Assert.True(e.Processed));
             Assert.Single(source.email_storage.Emails, e => e.Events.Contains("total = 75"));

@@ -225,7 +225,7 @@ namespace EmailAndParser.Main
 
                     string combobox_name = string.Format("{0:h:mm:ss}", DateTime.Now);
 
-                    var new_message_element = newMessageElement(combobox_name, text: message, message_type: message_type, table: table);
+                    var new_message_element = newMessageElement(combobox_name, text: message, message_type: message_type, table: table, email_to_show: email_to_show);
                     browser.Document.Body.AppendChild(new_message_element);
 
                     last_time_displayed = DateTime.Now;

@@ -324,6 +324,7 @@ namespace EmailMachine
                         Email email = emails[i];
                         output_handler.email_being_processed = email;
                         output_handler.notify_message("Email " + (i + 1) + " of " + emails.Count, OutputHandler.MessageType.email_x_of_y, null, email);
+                        output_handler.notify_message("", OutputHandler.MessageType.email_body, null, email);
                         email_source.output_email = email;
                         RunParsersAndActionsLinkedTo(email_source.id, email, output_handler);
 

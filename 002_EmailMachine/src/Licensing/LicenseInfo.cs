@@ -6,7 +6,7 @@ namespace Licensing
 {
     // Usage kept in a file of the data folder, one value a line: first use (ticks), last run
     // (ticks), number of uses, minutes run. The first use starts the trial. A file that cannot be
-    // read sets HasError (it is not started again).
+    // read, or that holds a time later than now, sets HasError (it is not started again).
     internal class LicenseInfo
     {
         private readonly string path;
@@ -52,6 +52,12 @@ namespace Licensing
                 return;
             }
             DateTime now = DateTime.Now;
+            // A first use or a last run later than now (a few minutes allowed): the clock was set back.
+            if (FirstUse > now.AddMinutes(5) || LastRun > now.AddMinutes(5))
+            {
+                HasError = true;
+                return;
+            }
             if (FirstUse == DateTime.MinValue)
             {
                 FirstUse = now;

@@ -14,7 +14,7 @@ namespace EmailMachine.Actions
             // Through the Access ODBC driver, which only Windows has.
             OdbcConnection connection = new OdbcConnection("Driver={Microsoft Access Driver (*.mdb, *.accdb)};Dbq=" + database_file_path + ";");
             SqlSentenceRunner.Run(connection, sql_sentence,
-                State.FieldValuePairsToNameValueCollection(run_with_the_fields_from_this_email.FieldValuePairs), true, output_handler);
+                State.FieldValuePairsToNameValueCollection(run_with_the_fields_from_this_email.FieldValuePairs), true, this);
             return true;
         }
 

@@ -141,12 +141,12 @@ namespace EmailMachine.Actions
                 if (child_action.enabled)
                 {
                     child_action.output_handler = this.output_handler;
-                    bool success = child_action.Run();
+                    bool success = child_action.Run(this.output_email);
                 }
             output_handler.notify_message("");
         }
 
-        protected string ReplacePlaceHoldersWithFieldValues(string str_with_placeholders, NameValueCollection field_set)
+        protected internal string ReplacePlaceHoldersWithFieldValues(string str_with_placeholders, NameValueCollection field_set)
         {
             string str_out = "";
 

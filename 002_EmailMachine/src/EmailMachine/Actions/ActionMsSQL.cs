@@ -25,7 +25,7 @@ namespace EmailMachine.Actions
                 connection_string.Password = password;
             }
             SqlSentenceRunner.Run(new SqlConnection(connection_string.ConnectionString), sql_sentence,
-                State.FieldValuePairsToNameValueCollection(run_with_the_fields_from_this_email.FieldValuePairs), false, output_handler);
+                State.FieldValuePairsToNameValueCollection(run_with_the_fields_from_this_email.FieldValuePairs), false, this);
             return true;
         }
 

@@ -20,7 +20,7 @@ namespace EmailMachine.Actions
                 Server = server, Port = (uint)port, Database = database, UserID = user_name, Password = password
             };
             SqlSentenceRunner.Run(new MySqlConnection(connection_string.ConnectionString), sql_sentence,
-                State.FieldValuePairsToNameValueCollection(run_with_the_fields_from_this_email.FieldValuePairs), false, output_handler);
+                State.FieldValuePairsToNameValueCollection(run_with_the_fields_from_this_email.FieldValuePairs), false, this);
             return true;
         }
 

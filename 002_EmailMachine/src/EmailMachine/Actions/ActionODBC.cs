@@ -12,7 +12,7 @@ namespace EmailMachine.Actions
         public override bool RunSpecific(Email run_with_the_fields_from_this_email)
         {
             SqlSentenceRunner.Run(new OdbcConnection(connection_string), sql_sentence,
-                State.FieldValuePairsToNameValueCollection(run_with_the_fields_from_this_email.FieldValuePairs), true, output_handler);
+                State.FieldValuePairsToNameValueCollection(run_with_the_fields_from_this_email.FieldValuePairs), true, this);
             return true;
         }
 

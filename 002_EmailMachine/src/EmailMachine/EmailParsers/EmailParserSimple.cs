@@ -342,7 +342,7 @@ namespace EmailMachine.EmailParsers
                         for (int i = line_pos - 1; i != 0; )
                         {
                             if (match_index > whole_text_len - 1) return null;
-                            if (whole_text[match_index++] == '\r')
+                            if (whole_text[match_index++] == '\n')
                             {
                                 i--;
                             }
@@ -355,11 +355,11 @@ namespace EmailMachine.EmailParsers
                             return_region_position.StartIndex = match_index;
                             return return_region_position;
                         }
-                        if (match_index == 0) match_index = -1;
+                        match_index--;
                         int chars_in_curline = 0;
                         for (int i = match_index + 1; i <= whole_text_len - 1; i++)
                         {
-                            if (whole_text[i] == '\r') break;
+                            if (whole_text[i] == '\r' || whole_text[i] == '\n') break;
                             chars_in_curline++;
                         }
 

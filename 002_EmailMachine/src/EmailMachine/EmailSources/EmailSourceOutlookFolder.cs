@@ -226,6 +226,8 @@ namespace EmailMachine.EmailSources
         public override void DeleteEmailFromSource(Email email_to_be_deleted)
         {
             email_storage.DeleteObject(email_to_be_deleted);
+            // A record without message or fields stays as the memory of the id, so the next Run does not take the email in again.
+            email_storage.AddToEmails(new Email { Uid = email_to_be_deleted.Uid, Processed = true });
             email_storage.SaveChanges();
             output_handler.notify_message("Email deleted from the storage of " + email_address, OutputHandler.MessageType.general, null, null);
         }
