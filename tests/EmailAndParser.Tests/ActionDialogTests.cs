@@ -129,6 +129,17 @@ namespace EmailAndParser.Tests
                 Assert.Equal("S=Hello", File.ReadAllText(file));
                 Assert.Contains("successfully", Find<TextBox>(dialog, "textOutput").Text);
             }
+
+            // With no test email set, a Save email action saves an empty message.
+            State.testing_parameters.email = null;
+            ActionEmailSaver saver = new ActionEmailSaver { id = 3, name = "save", save_emails_to = Path.Combine(folder, "{{subject}}") };
+            using (TestActionDialog dialog = new TestActionDialog(saver, new System.Collections.Generic.List<State.FieldNameList> { fields }))
+            {
+                dialog.Show();
+                Find<DataGridView>(dialog, "gridFields").Rows[0].Cells[1].Value = "saved";
+                Find<Button>(dialog, "buttonRun").PerformClick();
+                Assert.Single(Directory.GetFiles(Path.Combine(folder, "saved"), "*.eml"));
+            }
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using EmailAndParser.Main;
@@ -64,6 +65,34 @@ namespace EmailAndParser.Tests
                 Assert.True(source.email_filters[0].enabled);
                 // Each refresh replaces the rows: 2 sources, 1 filter, 2 actions and the 3 placeholder rows.
                 Assert.Equal(8, Private<ListView>(panel, "lst_EmailAndParsers").Items.Count);
+            }
+        }
+
+        [Fact]
+        public void MainWindowStaysOpenDuringARunAndHidesTheMarkerWhenItEnds()
+        {
+            TestSupport.NewDataFolder();
+            State.actions.Add(new ActionRunShellCommand { id = 1, name = "slow", shell_command = "sleep 1", run_condition = ActionBase.RunCondition.BeforeAnyEmailIsProcessed });
+            State.SaveConfiguration();
+
+            using (MainForm form = new MainForm())
+            {
+                form.Show();
+                ToolStripButton run_button = Private<ToolStripButton>(form, "run_button");
+                Control marker = Private<Control>(Private<LeftPanel>(form, "left_panel"), "animation");
+                run_button.PerformClick();
+                form.Close();
+                Assert.True(form.Visible);
+                DateTime limit = DateTime.Now.AddSeconds(20);
+                while (!run_button.Enabled && DateTime.Now < limit)
+                    Application.DoEvents();
+                Assert.True(run_button.Enabled);
+                Assert.False(marker.Visible);
+
+                File.Delete(State.ConfigurationFilePath());
+                form.Close();
+                Assert.False(form.Visible);
+                Assert.True(File.Exists(State.ConfigurationFilePath()));
             }
         }
     }

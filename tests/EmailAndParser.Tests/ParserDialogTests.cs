@@ -40,6 +40,11 @@ namespace EmailAndParser.Tests
 
             using (EmailSourceDialog dialog = new EmailSourceDialog(source))
             {
+                dialog.Show();
+                Click(dialog, "buttonOK_Click");
+                Assert.Null(dialog.resulting_email_source);
+                Assert.True(dialog.Visible);
+
                 Control<TextBox>(dialog, "textBoxName").Text = "Office";
                 Control<TextBox>(dialog, "textBoxPSTPath").Text = root;
                 Click(dialog, "buttonListFolders_Click");

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
+using System.IO;
 using System.Windows.Forms;
 using EmailMachine;
 using EmailMachine.Actions;
@@ -40,8 +41,8 @@ namespace EmailAndParser.Actions
         }
 
         /// <summary>
-        /// The email the action runs on: the sample email when there is one, with the typed
-        /// fields (rows with no field name are left out).
+        /// The email the action runs on: the sample email when there is one, else an empty
+        /// message, with the typed fields (rows with no field name are left out).
         /// </summary>
         private Email BuildTestEmail()
         {
@@ -49,6 +50,13 @@ namespace EmailAndParser.Actions
             Email email = new Email();
             email.Uid = Guid.NewGuid().ToString();
             email.EmlFile = State.testing_parameters.email;
+            if (email.EmlFile == null)
+            {
+                // No test email set: a new empty message, as ActionBase.Run makes for an email it generates.
+                MemoryStream ms = new MemoryStream();
+                new MailBee.Mime.MailMessage().SaveMessage(ms);
+                email.EmlFile = ms.ToArray();
+            }
             foreach (DataGridViewRow row in gridFields.Rows)
             {
                 if (row.IsNewRow) continue;

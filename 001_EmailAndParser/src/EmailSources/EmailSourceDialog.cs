@@ -171,6 +171,12 @@ namespace EmailAndParser.EmailSources
 
         private void buttonOK_Click(object sender, EventArgs e)
         {
+            // An empty name flashes the name box and keeps the dialog open.
+            if (0 == this.textBoxName.Text.Length)
+            {
+                EmailAndParser.Main.ControlFlasher.Start(this.textBoxName, 5, 250, Color.FromArgb(243, 132, 132), "");
+                return;
+            }
             this.resulting_email_source = GetEmailSourceFromTheDialog();
             this.resulting_email_source.output_handler = new OutputHandler();
             this.DialogResult = DialogResult.OK;

@@ -39,6 +39,12 @@ namespace EmailAndParser.Main
 
         protected override void OnFormClosing(FormClosingEventArgs e)
         {
+            // The window stays open while a Run is going (the Run button is disabled until it ends).
+            if (!run_button.Enabled)
+            {
+                e.Cancel = true;
+                return;
+            }
             State.SaveConfiguration();
             base.OnFormClosing(e);
         }
@@ -62,6 +68,7 @@ namespace EmailAndParser.Main
                 BeginInvoke(new MethodInvoker(() =>
                 {
                     left_panel.Refresh();
+                    left_panel.AnimateItem(0);
                     run_button.Enabled = true;
                 }));
             }).Start();
