@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -9,8 +10,14 @@ namespace EmailAndParser.Main
     /// </summary>
     public static class ControlFlasher
     {
+        // The controls that are flashing. A second flash of one of them is not started: it would
+        // take the flash colour for the original one and leave it there.
+        private static readonly HashSet<Control> flashing = new HashSet<Control>();
+
         public static void Start(Control control, int times, int interval_ms, Color color, string message)
         {
+            if (!flashing.Add(control))
+                return;
             Color original_color = control.BackColor;
             int ticks = 0;
 
@@ -30,6 +37,7 @@ namespace EmailAndParser.Main
                 {
                     timer.Stop();
                     timer.Dispose();
+                    flashing.Remove(control);
                     if (!control.IsDisposed)
                         control.BackColor = original_color;
                     if (tool_tip != null)
