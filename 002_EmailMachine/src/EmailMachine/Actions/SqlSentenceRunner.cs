@@ -12,15 +12,17 @@ namespace EmailMachine.Actions
     /// </summary>
     internal static class SqlSentenceRunner
     {
+        private const string PlaceHolder = @"\{\{[^\{\}\|]+\}\}";
+
         public static int Run(DbConnection connection, string sql_sentence, NameValueCollection fields, bool positional_parameters, ActionBase action)
         {
             using (connection)
             using (DbCommand command = connection.CreateCommand())
             {
-                command.CommandText = Regex.Replace(sql_sentence, @"'(?:[^']|'')*'|\{\{[^\{\}\|]+\}\}", match =>
+                command.CommandText = Regex.Replace(sql_sentence, @"'(?:[^']|'')*'|" + PlaceHolder, match =>
                 {
                     string text = match.Value.StartsWith("'") ? match.Value.Substring(1, match.Length - 2).Replace("''", "'") : match.Value;
-                    if (!Regex.IsMatch(text, @"\{\{[^\{\}\|]+\}\}"))
+                    if (!Regex.IsMatch(text, PlaceHolder))
                         return match.Value;
                     DbParameter parameter = command.CreateParameter();
                     parameter.ParameterName = "@p" + command.Parameters.Count;
