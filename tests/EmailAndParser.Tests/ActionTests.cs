@@ -226,6 +226,13 @@ namespace EmailAndParser.Tests
             ActionRunExternalProgram program = New(new ActionRunExternalProgram { program_path = "/bin/echo", parameters = "S={{subject}} A={{amount}}" });
             Assert.True(program.Run(MakeEmail()));
             Assert.Contains(messages, m => m.Trim() == "general: S=Order 42 it's \"new\" A=150");
+
+            // A program that writes much to standard error before its output still finishes.
+            program.program_path = "/bin/sh";
+            program.parameters = "-c \"head -c 300000 /dev/zero 1>&2; echo done\"";
+            System.Threading.Tasks.Task<bool> run = System.Threading.Tasks.Task.Run(() => program.Run(MakeEmail()));
+            Assert.True(run.Wait(30000) && run.Result);
+            Assert.Contains(messages, m => m.Trim() == "general: done");
         }
 
         [Fact]

@@ -130,5 +130,18 @@ namespace EmailAndParser.Tests
                 }
             }
         }
+
+        [Fact]
+        public void EmailEditorFillsTheFieldsAnEmailHasWhenOneIsMissing()
+        {
+            // The email has no "to" pair; the fields after it are still shown.
+            using (Main.EmailEditor editor = new Main.EmailEditor())
+            {
+                editor.LoadWithEmailSourceEmail(TestSupport.Email("Invoice 7", "Order number: 1234"));
+                Func<string, string> box = name => editor.Controls.Find(name, true)[0].Text;
+                Assert.Equal(new[] { "", "alice@example.com", "Invoice 7", "Order number: 1234" },
+                    new[] { box("textBox_headersToEmail"), box("textBox_headersFromName"), box("textBox_headersCcEmail"), box("textBox_headersBccEmail") });
+            }
+        }
     }
 }

@@ -59,11 +59,33 @@ namespace EmailAndParser.Tests
                 Rule line = NewRule("line", Delimiter.specific_position, "", Delimiter.end_of_line, "");
                 line.start_line_pos = 2; line.start_char_pos = 1;
                 parser.field_rules.Add(line);
+                // An end past the end of the line ends the value at the end of the line.
+                Rule rest = NewRule("rest", Delimiter.specific_position, "", Delimiter.specific_position, "");
+                rest.start_line_pos = 2; rest.start_char_pos = 8; rest.end_line_pos = 2; rest.end_char_pos = 99;
+                parser.field_rules.Add(rest);
+                // A start at a fixed position finds the same value once, even when it may appear several times.
+                Rule first_line = NewRule("first_line", Delimiter.specific_position, "", Delimiter.end_of_line, "");
+                first_line.can_appear_multiple_times = true;
+                parser.field_rules.Add(first_line);
                 Email email = TestSupport.Email("Order", "Customer: Dave" + line_end + "Order: #2001; Total: 42.10 EUR" + line_end);
                 parser.RunSpecific(email);
                 Assert.Equal(new[] { "2001" }, TestSupport.Values(email, "order"));
                 Assert.Equal(new[] { "Order: #2001; Total: 42.10 EUR" }, TestSupport.Values(email, "line"));
+                Assert.Equal(new[] { "2001; Total: 42.10 EUR" }, TestSupport.Values(email, "rest"));
+                Assert.Equal(new[] { "Customer: Dave" }, TestSupport.Values(email, "first_line"));
             }
+        }
+
+        [Fact]
+        public void SimpleParserEndOfLineAfterAStartAtTheEndOfTheBodyFindsNothing()
+        {
+            EmailParserSimple parser = new EmailParserSimple();
+            parser.field_rules.Add(NewRule("order", Delimiter.text, "Order: ", Delimiter.end_of_line, ""));
+            parser.field_rules.Add(NewRule("tail", Delimiter.text, "EOF:", Delimiter.end_of_line, ""));
+            Email email = TestSupport.Email("Order", "Order: A-77\r\nEOF:");
+            Assert.True(parser.Run(email));
+            Assert.Equal(new[] { "A-77" }, TestSupport.Values(email, "order"));
+            Assert.Equal(new[] { "" }, TestSupport.Values(email, "tail"));
         }
 
         [Fact]
@@ -99,6 +121,7 @@ namespace EmailAndParser.Tests
         {
             EmailParserScript parser = new EmailParserScript
             {
+                referenced_assemblies = new List<string> { "System.Xml.dll" },
                 script = @"using System.Collections.Specialized;
 public class Parser : EmailAndParser.ScriptingInterface.ScriptBasedParser
 {
@@ -107,6 +130,7 @@ public class Parser : EmailAndParser.ScriptingInterface.ScriptBasedParser
         NameValueCollection fields = new NameValueCollection();
         fields.Add(""sender"", msg.From.Address);
         fields.Add(""shout"", msg.Subject.ToUpper());
+        fields.Add(""xml"", System.Xml.XmlConvert.ToString(42));
         return fields;
     }
 }"
@@ -115,6 +139,7 @@ public class Parser : EmailAndParser.ScriptingInterface.ScriptBasedParser
             Assert.True(parser.Run(email));
             Assert.Equal(new[] { "alice@example.com" }, TestSupport.Values(email, "sender"));
             Assert.Equal(new[] { "HELLO" }, TestSupport.Values(email, "shout"));
+            Assert.Equal(new[] { "42" }, TestSupport.Values(email, "xml"));
         }
 
         [Fact]

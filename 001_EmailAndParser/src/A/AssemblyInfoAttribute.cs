@@ -30,9 +30,13 @@ namespace A
             // names return null.
             if (args.Name.StartsWith(embeddedName))
             {
+                // Loaded once: a second resolve gets the same assembly, not a second copy.
+                if (embeddedAssembly != null)
+                    return embeddedAssembly;
                 Stream resourceStream = executingAssembly.GetManifestResourceStream(embeddedName);
                 byte[] assemblyBytes = ce11ca0193256a91c0450d6b31eb5ca9b.cc9932001371531bd918eda8efedfb81e(resourceStream);
-                return Assembly.Load(assemblyBytes);
+                embeddedAssembly = Assembly.Load(assemblyBytes);
+                return embeddedAssembly;
             }
             return null;
         }

@@ -298,6 +298,7 @@ namespace EmailAndParser.Actions
             TestActionDialog dialog = new TestActionDialog(action, available_fields);
             // The test dialog's result is not used. Testing never changes what OK will save.
             DialogResult dialog_result  = dialog.ShowDialog(this);
+            dialog.Dispose();
         }
 
         /// <summary>
@@ -328,6 +329,7 @@ namespace EmailAndParser.Actions
                 this.buttonTest.Visible = false;
                 return;
             }
+            this.buttonTest.Visible = true;
 
             // Every panel is hidden first, so at most one stays visible after a change of type.
             editActionExcel1.Visible            = false;

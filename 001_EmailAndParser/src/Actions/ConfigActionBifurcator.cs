@@ -72,7 +72,7 @@ namespace EmailAndParser.Actions
 					cmb_condition.SelectedIndex = 8;
 					break;
 				default:
-					cmb_condition.SelectedIndex = 9;
+					cmb_condition.SelectedIndex = 8;
 					break;
 			}
 		}

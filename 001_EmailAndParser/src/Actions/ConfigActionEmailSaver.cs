@@ -130,6 +130,7 @@ namespace EmailAndParser.Actions
 			{
 				txtSaveEmailsTo.Text = picker.SelectedPath;
 			}
+			picker.Dispose();
 		}
 	}
 

@@ -127,6 +127,7 @@ namespace EmailAndParser.EmailParsers
 
                 labelAddFirstFieldExpression.Visible = false;
 			}
+			dialog.Dispose();
 		}
 		
 		private void btnSelectedRuleEdit_Click(object sender, EventArgs e)
@@ -183,6 +184,7 @@ namespace EmailAndParser.EmailParsers
 				// or delete acts on it.
 				new_row.Selected = true;
 			}
+			dialog.Dispose();
 			
 			this.dataGridView_field_and_rule_mapping.Refresh();
 		}

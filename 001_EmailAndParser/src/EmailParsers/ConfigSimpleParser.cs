@@ -145,6 +145,7 @@ namespace EmailAndParser.EmailParsers
 				int index_added_row = DataGridView1.Rows.Add(added_row);
 				lbl_mensaje_inicial.Visible = false;
 			}
+			mi_dialogo_activa.Dispose();
 
 		}
 
@@ -202,6 +203,7 @@ namespace EmailAndParser.EmailParsers
 				// The replacement row is selected again so it can be edited or removed right away.
 				added_row.Selected = true;
 			}
+			mi_dialogo_activa.Dispose();
 
 
 			DataGridView1.Refresh();

@@ -52,15 +52,13 @@ namespace EmailAndParser.Main
 
             try
             {
-                // If a tag has no pair, FirstOrDefault returns null and reading FieldValue throws.
-                // The empty catch then leaves that field and every field after it at the empty
-                // default, so the order of these lines decides which values survive a missing tag.
-                toEmail = fill_with_this_email.FieldValuePairs.FirstOrDefault(ce => ce.FieldName == EmailMachine.Model.EMAIL_FieldTags.EmailToEmail).FieldValue;
-                fromName = fill_with_this_email.FieldValuePairs.FirstOrDefault(ce => ce.FieldName == EmailMachine.Model.EMAIL_FieldTags.EmailFromName).FieldValue;
-                subject = fill_with_this_email.FieldValuePairs.FirstOrDefault(ce => ce.FieldName == EmailMachine.Model.EMAIL_FieldTags.EmailSubject).FieldValue;
-                content = fill_with_this_email.FieldValuePairs.FirstOrDefault(ce => ce.FieldName == EmailMachine.Model.EMAIL_FieldTags.EmailText).FieldValue;
-                ccEmail = fill_with_this_email.FieldValuePairs.FirstOrDefault(ce => ce.FieldName == EmailMachine.Model.EMAIL_FieldTags.EmailCcEmail).FieldValue;
-                bccEmail = fill_with_this_email.FieldValuePairs.FirstOrDefault(ce => ce.FieldName == EmailMachine.Model.EMAIL_FieldTags.EmailBccEmail).FieldValue;
+                // A tag with no pair leaves its own field at the empty default; the others are still filled.
+                toEmail = fill_with_this_email.FieldValuePairs.FirstOrDefault(ce => ce.FieldName == EmailMachine.Model.EMAIL_FieldTags.EmailToEmail)?.FieldValue ?? fromButNotSpecified;
+                fromName = fill_with_this_email.FieldValuePairs.FirstOrDefault(ce => ce.FieldName == EmailMachine.Model.EMAIL_FieldTags.EmailFromName)?.FieldValue ?? fromButNotSpecified;
+                subject = fill_with_this_email.FieldValuePairs.FirstOrDefault(ce => ce.FieldName == EmailMachine.Model.EMAIL_FieldTags.EmailSubject)?.FieldValue ?? fromButNotSpecified;
+                content = fill_with_this_email.FieldValuePairs.FirstOrDefault(ce => ce.FieldName == EmailMachine.Model.EMAIL_FieldTags.EmailText)?.FieldValue ?? fromButNotSpecified;
+                ccEmail = fill_with_this_email.FieldValuePairs.FirstOrDefault(ce => ce.FieldName == EmailMachine.Model.EMAIL_FieldTags.EmailCcEmail)?.FieldValue ?? fromButNotSpecified;
+                bccEmail = fill_with_this_email.FieldValuePairs.FirstOrDefault(ce => ce.FieldName == EmailMachine.Model.EMAIL_FieldTags.EmailBccEmail)?.FieldValue ?? fromButNotSpecified;
             }
             catch { }
 

@@ -96,10 +96,11 @@ namespace EmailAndParser.Main
                 foreach (IconComboBoxItem item in comboBox.Items)
                     if (item.value == value)
                     {
+                        bool already_selected = comboBox.SelectedItem == item;
                         comboBox.SelectedItem = item;
                         // Calling the handler directly makes SelectionChanged fire even when this
-                        // entry was already selected.
-                        comboBox_SelectedIndexChanged(null, null);
+                        // entry was already selected; a new selection fires it through the inner combo.
+                        if (already_selected) comboBox_SelectedIndexChanged(null, null);
                         break;
                     }
             }
@@ -121,8 +122,9 @@ namespace EmailAndParser.Main
                 foreach (IconComboBoxItem item in comboBox.Items)
                     if (item.text.Equals(value))
                     {
+                        bool already_selected = comboBox.SelectedItem == item;
                         comboBox.SelectedItem = item;
-                        comboBox_SelectedIndexChanged(null, null);
+                        if (already_selected) comboBox_SelectedIndexChanged(null, null);
                         break;
                     }
             }
@@ -185,7 +187,7 @@ namespace EmailAndParser.Main
             int behindTextBeginPointX = boldTextBeginPointX + sBoldText.ToSize().Width;
             if ((e.State & DrawItemState.Focus) == 0)
             {
-                e.Graphics.FillRectangle(new SolidBrush(comboBox.BackColor), e.Bounds);
+                using (var back_brush = new SolidBrush(comboBox.BackColor)) e.Graphics.FillRectangle(back_brush, e.Bounds);
                 e.Graphics.DrawString(normalText, comboBox.Font, Brushes.Black, new Point(normalTextBeginPointX, e.Bounds.Y + 2));
                 e.Graphics.DrawString(boldText, font, Brushes.Black, new Point(boldTextBeginPointX, e.Bounds.Y + 2));
                 e.Graphics.DrawString(behindText, comboBox.Font, Brushes.Black, new Point(behindTextBeginPointX, e.Bounds.Y + 2));
@@ -199,7 +201,7 @@ namespace EmailAndParser.Main
             {
                 // A focused entry gets white text on the highlight colour, but its subtext stays
                 // grey.
-                e.Graphics.FillRectangle(new SolidBrush(SystemColors.MenuHighlight), e.Bounds);
+                using (var back_brush = new SolidBrush(SystemColors.MenuHighlight)) e.Graphics.FillRectangle(back_brush, e.Bounds);
                 e.Graphics.DrawString(normalText, comboBox.Font, Brushes.White, new Point(normalTextBeginPointX, e.Bounds.Y + 2));
                 e.Graphics.DrawString(boldText, font, Brushes.White, new Point(boldTextBeginPointX, e.Bounds.Y + 2));
                 e.Graphics.DrawString(behindText, comboBox.Font, Brushes.White, new Point(behindTextBeginPointX, e.Bounds.Y + 2));
@@ -209,17 +211,20 @@ namespace EmailAndParser.Main
                     e.Graphics.DrawImage(
                         item.icon_16x16, new Point(e.Bounds.X + margin_left, e.Bounds.Y));
             }
+            font.Dispose();
         }
 
         private void comboBox_MeasureItem(object sender, MeasureItemEventArgs e)
         {
-            // The width is always the control's width, with or without subtext. The height is left
+            // The width is always the control's width, with or without subtext. An entry with
+            // subtext is tall enough for the subtext drawn 18px down; otherwise the height is left
             // as the event supplies it.
             var item = comboBox.Items[e.Index] as IconComboBoxItem;
             if (item != null)
                 if (item.subtext.Length > 0)
                 {
                     e.ItemWidth = comboBox.Width;
+                    e.ItemHeight = 18 + comboBox.Font.Height;
                     return;
                 }
             e.ItemWidth = comboBox.Width;

@@ -70,11 +70,10 @@ namespace EmailAndParser.Main
 		{
 			base.Refresh();
 
-			// Refresh always shows the add buttons; setting Enabled to false afterwards hides them
-			// again.
-			AddActionButton.Visible = true;
-			AddEmailParserButton.Visible = true;
-			AddEmailSourceButton.Visible = true;
+			// The add buttons show only while the panel is enabled, as the Enabled setter leaves them.
+			AddActionButton.Visible = Enabled;
+			AddEmailParserButton.Visible = Enabled;
+			AddEmailSourceButton.Visible = Enabled;
 
 			//------------------------------------------------------------
 			//--- Actualizar la lista de Fuentes de email
@@ -533,6 +532,8 @@ namespace EmailAndParser.Main
 			// graph.
 			toolStrip1.Padding = new Padding(panel3.Width + 5, 0, 0, 0);
 
+			foreach (GraphicsPath old_path in graphicsPaths_Backward) old_path.Dispose();
+			foreach (GraphicsPath old_path in graphicsPaths_Forward) old_path.Dispose();
 			graphicsPaths_Backward.Clear();
 			graphicsPaths_Forward.Clear();
 			foreach (GrafoEnlaces.Enlace c in grafo)
@@ -1416,6 +1417,9 @@ namespace EmailAndParser.Main
 			{
 				e.Graphics.DrawPath(orangeColored4pixelWidePenWithBigArrow2, camino);
 			}
+			orangeColored4pixelWidePenWithBigArrow.Dispose();
+			orangeColored4pixelWidePenWithBigArrow2.Dispose();
+			bigArrow.Dispose();
 
 		}
 		private void lst_EmailAndParsers_KeyDown(object sender, KeyEventArgs e)

@@ -9,6 +9,7 @@ using System.Drawing;
 using System.Linq;
 using System.Net;
 using System.Text;
+using System.Web;
 using System.Windows.Forms;
 using MessageType = EmailMachine.OutputHandler.MessageType;
 
@@ -260,14 +261,14 @@ namespace EmailAndParser.Main
 
             if(message_type == MessageType.title)
             {
-                message_cell.InnerHtml = "<br>" + text;
+                message_cell.InnerHtml = "<br>" + WebUtility.HtmlEncode(text);
                 message_cell.Style = "text-align:left; font-weight:normal; " + table_style;
 
                 var el = whole_wrapper.AppendChild(time_table);
             }
             else if(message_type == MessageType.email_x_of_y)
             { 
-                message_cell.InnerHtml = text;
+                message_cell.InnerHtml = WebUtility.HtmlEncode(text);
                 message_cell.Style = "white-space:nowrap; overflow-y:hidden; white-space:normal; font-size:12px; width: 600px; overflow-x: auto;" + table_style;
 
                 whole_wrapper.AppendChild(time_table);
@@ -278,7 +279,7 @@ namespace EmailAndParser.Main
                 {
                     Uri copy_icon = new Uri(String.Format("file://{0}/Resources/copy_tiny.png", Application.StartupPath));
 
-                    message_cell.InnerHtml = message_cell.InnerHtml + "</div></div><div style='position:absolute;'><img src='" + copy_icon.ToString() + "' onclick=\"window.external.CopyHtmlToClipboard('" + text + "')\"></img></div><div style='" + table_style + "'>";
+                    message_cell.InnerHtml = message_cell.InnerHtml + "</div></div><div style='position:absolute;'><img src='" + copy_icon.ToString() + "' onclick=\"window.external.CopyHtmlToClipboard('" + WebUtility.HtmlEncode(HttpUtility.JavaScriptStringEncode(text)) + "')\"></img></div><div style='" + table_style + "'>";
 
                     message_cell.InnerHtml += GetEmailAttributes(email_to_show);
                     message_cell.Style = table_style;
@@ -299,14 +300,14 @@ namespace EmailAndParser.Main
             }
             else if(message_type == MessageType.start_and_finished)
             {
-                message_cell.InnerHtml = "<br>" + text;
+                message_cell.InnerHtml = "<br>" + WebUtility.HtmlEncode(text);
                 message_cell.Style = "text-align:left; font-weight:normal; " + table_style;
 
                 var el = whole_wrapper.AppendChild(time_table);
             }
             else  // info
             {
-                message_cell.InnerHtml = text;
+                message_cell.InnerHtml = WebUtility.HtmlEncode(text);
                 message_cell.Style = table_style;
 
                 var e2 = whole_wrapper.AppendChild(time_table);
@@ -349,7 +350,7 @@ namespace EmailAndParser.Main
                     td1_2.Style = "text-overflow: ellipsis; white-space: nowrap; overflow: hidden; text-align: right; width:200px; max-width:200px;";
                     td2_2.Style = "text-overflow: ellipsis; white-space: nowrap; overflow: hidden; text-align: right; width:200px; max-width:200px;";
 
-                    td1_2.InnerHtml = key;
+                    td1_2.InnerHtml = WebUtility.HtmlEncode(key);
 
                     string next;
 
@@ -360,7 +361,7 @@ namespace EmailAndParser.Main
                     else
                         next = table.GetValues(key)[i];
 
-                    td2_2.InnerHtml = next;
+                    td2_2.InnerHtml = WebUtility.HtmlEncode(next);
 
                     var t1_2 = tr2.AppendChild(td1_2);
                     var t2_2 = tr2.AppendChild(td2_2);
@@ -387,14 +388,14 @@ namespace EmailAndParser.Main
             {
                 email_to_show.FieldValuePairs.Load();
 
-                sent_date = email_to_show.FieldValuePairs.First(x => x.FieldName == "date_received_original").FieldValue;
-                from = email_to_show.FieldValuePairs.First(x => x.FieldName == "from").FieldValue;
-                subject = email_to_show.FieldValuePairs.First(x => x.FieldName == "subject").FieldValue;
+                sent_date = email_to_show.FieldValuePairs.FirstOrDefault(x => x.FieldName == "date_received_original")?.FieldValue ?? "";
+                from = email_to_show.FieldValuePairs.FirstOrDefault(x => x.FieldName == "from")?.FieldValue ?? "";
+                subject = email_to_show.FieldValuePairs.FirstOrDefault(x => x.FieldName == "subject")?.FieldValue ?? "";
 
                 if (subject.Length > 1000)
                     subject = subject.Substring(0, 1000) + "...";
 
-                body = email_to_show.FieldValuePairs.First(x => x.FieldName == "body_plain_text").FieldValue;
+                body = email_to_show.FieldValuePairs.FirstOrDefault(x => x.FieldName == "body_plain_text")?.FieldValue ?? "";
 
                 if (body.Length > 5000)
                     body = body.Substring(0, 5000) + "...";
@@ -438,6 +439,7 @@ namespace EmailAndParser.Main
         }
         void selectAllToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            browser.Document.ExecCommand("SelectAll", false, null);
             browser.Document.ExecCommand("Copy", false, null);
         }
         void browser_LinkClicked(object sender, LinkClickedEventArgs e)
@@ -460,7 +462,9 @@ namespace EmailAndParser.Main
                 return;
 
             e.Cancel = true;
-            Process.Start(e.Url.ToString());
+            // Only web addresses are handed to the shell; a file path or any other address is not opened.
+            if (e.Url.Scheme == Uri.UriSchemeHttp || e.Url.Scheme == Uri.UriSchemeHttps)
+                Process.Start(e.Url.ToString());
         }
         void OnEditorScroll(object sender, EventArgs e)
         {

@@ -118,12 +118,15 @@ namespace EmailMachine
             bool res;
             do
             {
+              // Standard error is read while standard output is, so a program that fills one pipe does not wait on the other.
+              System.Threading.Tasks.Task<String> errors_read = errorReader.ReadToEndAsync();
               String output_string = outputReader.ReadToEnd();
               output_handler.notify_message(output_string, OutputHandler.MessageType.general, null, null);
-              String output_errors = errorReader.ReadToEnd();
+              String output_errors = errors_read.Result;
               output_handler.notify_message(output_errors, OutputHandler.MessageType.general, null, null);
               res = process.WaitForExit(200);
             } while (process.HasExited == false);
+            process.Close();
             
             return true;
           }

@@ -21,7 +21,7 @@ namespace EmailMachine.EmailParsers
 
         public override void RunSpecific(Email email_to_parse)
         {
-            Assembly script_assembly = CompileScript(script);
+            Assembly script_assembly = CompileScript(script, referenced_assemblies);
             
             if (script_assembly == null)
             {
@@ -34,6 +34,7 @@ namespace EmailMachine.EmailParsers
             System.Net.Mail.MailMessage msg_converted = msg.ConvertToSystemNetMail();
 
             NameValueCollection new_fields = RunWithScriptParser(script_assembly, msg_converted);
+            msg_converted.Dispose();
 
             foreach (string key in new_fields.Keys)
             {
@@ -59,7 +60,7 @@ namespace EmailMachine.EmailParsers
             return fields;
         }
 
-        internal static Assembly CompileScript(string script)
+        internal static Assembly CompileScript(string script, List<string> referenced_assemblies = null)
         {
             Microsoft.CSharp.CSharpCodeProvider c = new Microsoft.CSharp.CSharpCodeProvider();            
 
@@ -69,6 +70,8 @@ namespace EmailMachine.EmailParsers
             cp.ReferencedAssemblies.Add(System.Reflection.Assembly.GetExecutingAssembly().Location);
             cp.ReferencedAssemblies.Add("System.dll");
             cp.ReferencedAssemblies.Add("System.Web.dll");
+            if (referenced_assemblies != null)
+                cp.ReferencedAssemblies.AddRange(referenced_assemblies.ToArray());
 
             CompilerResults cr = c.CompileAssemblyFromSource(cp, script);
             if (cr.Errors.HasErrors)

@@ -231,7 +231,8 @@ namespace EmailMachine.EmailParsers
                             strl = 0;
                         }
                         string str_value = email_body.Substring(delimiters_location.StartIndex, strl);
-                        if (str_value.Length > 0)
+                        // A start delimiter that does not move on (a specific position) finds the same value again: it is not added twice.
+                        if (str_value.Length > 0 && !end_loop)
                         {
                             str_values.Add(str_value);
                         }
@@ -289,7 +290,7 @@ namespace EmailMachine.EmailParsers
                         char[] chararray = new char[2];
                         chararray[0] = '\r';
                         chararray[1] = '\n';
-                        return_region_position.EndIndex = whole_text.IndexOfAny(chararray, start_search_at + 1);
+                        return_region_position.EndIndex = whole_text.IndexOfAny(chararray, Math.Min(start_search_at + 1, whole_text.Length));
                         if (return_region_position.EndIndex < 0)
                         {
                             return_region_position.EndIndex = whole_text.Length;
@@ -309,8 +310,9 @@ namespace EmailMachine.EmailParsers
                         return_region_position.StartIndex = return_region_position.EndIndex + matches[0].Length;
                         return return_region_position;
                     }
-                    catch (Exception)
+                    catch (Exception e)
                     {
+                        output_handler.notify_message(e.Message, OutputHandler.MessageType.error, null, null);
                         break;
                     }
                 case EmailParserSimple.FieldRule.DelimiterType.text:
@@ -366,9 +368,9 @@ namespace EmailMachine.EmailParsers
                         //if char_pos>chars_in_curline we set it at end of this last line, otherwise
                         //we set it in the middle of line.
 
-                        if (char_pos + 1 > chars_in_curline)
+                        if (char_pos > chars_in_curline)
                         {
-                            return_region_position.EndIndex = match_index + chars_in_curline;
+                            return_region_position.EndIndex = match_index + 1 + chars_in_curline;
                         }
                         else
                         {

@@ -62,12 +62,13 @@ namespace EmailMachine.EmailSources
                         PstItem item = pst_folder.Items[j];
                         if (item.PstType == PstItemType.Message)
                         {
-                            ids.Add(item.PstID.ToString());
                             messages.Add(item.PstID.ToString(), item as PstMessage);
+                            ids.Add(item.PstID.ToString());
                         }
                     }
-                    catch
+                    catch (Exception e)
                     {
+                        output_handler.notify_message("Item " + (j + 1) + " of folder " + outlook_folder + " not read: " + e.Message, OutputHandler.MessageType.error, null, null);
                     }
                 }
 
@@ -188,6 +189,7 @@ namespace EmailMachine.EmailSources
                 }
 
                 output_handler.notify_message("Test ok...", OutputHandler.MessageType.general, null, null);
+                pst_handler.Close();
             }
             catch
             {
