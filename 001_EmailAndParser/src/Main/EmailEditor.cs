@@ -232,8 +232,8 @@ namespace EmailAndParser.Main
             email.FieldValuePairs.Add(new FieldValuePair() { FieldName = EmailMachine.Model.EMAIL_FieldTags.ActualDate, FieldValue = DateTime.Now.ToString() });
             // Each call reads the clock separately and formats the time with the current culture,
             // so the three stamps may differ slightly and their text follows that culture.
-            email.FieldValuePairs.Add(new FieldValuePair() { FieldName = EmailMachine.Model.EMAIL_FieldTags.EDT_DateTime, FieldValue = DateTime.Now.ToString() });
-            email.FieldValuePairs.Add(new FieldValuePair() { FieldName = EmailMachine.Model.EMAIL_FieldTags.EMP_CMP_RemovalDateTime, FieldValue = DateTime.Now.ToString() });
+            email.FieldValuePairs.Add(new FieldValuePair() { FieldName = EmailMachine.Model.EMAIL_FieldTags.EmailDateTime, FieldValue = DateTime.Now.ToString() });
+            email.FieldValuePairs.Add(new FieldValuePair() { FieldName = EmailMachine.Model.EMAIL_FieldTags.RemovalDateTime, FieldValue = DateTime.Now.ToString() });
 
             // retrieve the EML file as byte[] from the MailBee version of the email
           

@@ -55,7 +55,7 @@ namespace EmailMachine
 
             Smtp.LicenseKey = StringTable.GetString(4119);
             Smtp mailer = new Smtp();            
-            SmtpServer smtpserver = mailer.SmtpServers.Add(SMTP_server, SMTP_user_name, SMTP_password, AuthenticationMethods.Auto);
+            mailer.SmtpServers.Add(SMTP_server, SMTP_user_name, SMTP_password, AuthenticationMethods.Auto);
             mailer.SmtpServers[0].Port = SMTP_server_port;
             mailer.From.AsString = ew_from;
             mailer.To.AsString = ew_to;
@@ -65,12 +65,12 @@ namespace EmailMachine
             mailer.BodyPlainText = ew_body;            
 
             output_handler.notify_message(StringTable.GetString(4198), OutputHandler.MessageType.general, null, null);
-            bool res = mailer.Connect();
+            mailer.Connect();
             mailer.Hello();
             output_handler.notify_message(StringTable.GetString(4257), OutputHandler.MessageType.general, null, null);
-            bool res_log = mailer.Login();
+            mailer.Login();
             output_handler.notify_message(StringTable.GetString(4276), OutputHandler.MessageType.general, null, null);            
-            bool res_send = mailer.Send();
+            mailer.Send();
             mailer.Disconnect();
             
             return true;
@@ -115,7 +115,6 @@ namespace EmailMachine
             System.Diagnostics.Process process = System.Diagnostics.Process.Start(startInfo);
             System.IO.StreamReader outputReader = process.StandardOutput;
             System.IO.StreamReader errorReader = process.StandardError;
-            bool res;
             do
             {
               // Standard error is read while standard output is, so a program that fills one pipe does not wait on the other.
@@ -124,7 +123,7 @@ namespace EmailMachine
               output_handler.notify_message(output_string, OutputHandler.MessageType.general, null, null);
               String output_errors = errors_read.Result;
               output_handler.notify_message(output_errors, OutputHandler.MessageType.general, null, null);
-              res = process.WaitForExit(200);
+              process.WaitForExit(200);
             } while (process.HasExited == false);
             process.Close();
             

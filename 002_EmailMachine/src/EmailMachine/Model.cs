@@ -19,8 +19,8 @@ namespace EmailMachine
             public const string EmailCcEmail = "cc";
             public const string EmailBccEmail = "bcc";
             public const string ActualDate = "date_received";
-            public const string EDT_DateTime = "date_received_original";
-            public const string EMP_CMP_RemovalDateTime = "date_removed";
+            public const string EmailDateTime = "date_received_original";
+            public const string RemovalDateTime = "date_removed";
         }
     }
 }

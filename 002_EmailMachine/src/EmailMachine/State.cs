@@ -219,7 +219,7 @@ namespace EmailMachine
                     list.field_names.AddRange(new string[] {
                         Model.EMAIL_FieldTags.EmailSubject, Model.EMAIL_FieldTags.EmailFromName, Model.EMAIL_FieldTags.EmailToEmail,
                         Model.EMAIL_FieldTags.EmailCcEmail, Model.EMAIL_FieldTags.EmailBccEmail, Model.EMAIL_FieldTags.EmailText,
-                        Model.EMAIL_FieldTags.EDT_DateTime, Model.EMAIL_FieldTags.ActualDate });
+                        Model.EMAIL_FieldTags.EmailDateTime, Model.EMAIL_FieldTags.ActualDate });
                     item = null;
                 }
                 else if (item is EmailFilter)

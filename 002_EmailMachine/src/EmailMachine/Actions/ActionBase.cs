@@ -117,8 +117,8 @@ namespace EmailMachine.Actions
                 success = false;
             }
 
-            var s = State.GetStorageFromAGivenEmail(email_being_processed);
-            if (s != null) s.SaveChanges();
+            var storage = State.GetStorageFromAGivenEmail(email_being_processed);
+            if (storage != null) storage.SaveChanges();
 
             this.output_email = email_being_processed;
 
@@ -141,7 +141,7 @@ namespace EmailMachine.Actions
                 if (child_action.enabled)
                 {
                     child_action.output_handler = this.output_handler;
-                    bool success = child_action.Run(this.output_email);
+                    child_action.Run(this.output_email);
                 }
             output_handler.notify_message("");
         }

@@ -62,14 +62,14 @@ namespace EmailMachine.EmailParsers
                 }
             }
 
-            global::EmailMachine.EmailSources.EmailStorageContainer storage = State.GetStorageFromAGivenEmail(email_to_parse);
+            EmailStorageContainer storage = State.GetStorageFromAGivenEmail(email_to_parse);
             if (storage != null)
             {
                 storage.SaveChanges();
             }
         }
 
-        private List<string> ApplyExpression(FieldExpression fe, Email email, int podzialNaPlikiOfAktywneWartosciPolaOfGivenMail_Change = 0)
+        private List<string> ApplyExpression(FieldExpression fe, Email email)
         {
             List<string> values = new List<string>();
 
@@ -81,7 +81,7 @@ namespace EmailMachine.EmailParsers
             string textToRunExpressionOn = "";
             if (fe.get_value_from == FieldExpression.GetValueFrom.email_body)
             {
-                FieldValuePair fvp = email.FieldValuePairs.FirstOrDefault(sdfsdfd => sdfsdfd.FieldName == "body_plain_text");
+                FieldValuePair fvp = email.FieldValuePairs.FirstOrDefault(pair => pair.FieldName == "body_plain_text");
                 if (fvp != null)
                 {
                     textToRunExpressionOn = fvp.FieldValue;
@@ -90,7 +90,7 @@ namespace EmailMachine.EmailParsers
             }
             else if (fe.get_value_from == FieldExpression.GetValueFrom.subject)
             {
-                FieldValuePair fvp = email.FieldValuePairs.FirstOrDefault(sdfsdfd => sdfsdfd.FieldName == "subject");
+                FieldValuePair fvp = email.FieldValuePairs.FirstOrDefault(pair => pair.FieldName == "subject");
                 if (fvp != null)
                 {
                     textToRunExpressionOn = fvp.FieldValue;

@@ -29,7 +29,7 @@ namespace EmailMachine.EmailParsers
             }
 
             MailMessage msg = new MailMessage();
-            bool output = msg.LoadMessage(email_to_parse.EmlFile);
+            msg.LoadMessage(email_to_parse.EmlFile);
 
             System.Net.Mail.MailMessage msg_converted = msg.ConvertToSystemNetMail();
 
@@ -102,16 +102,16 @@ namespace EmailMachine.EmailParsers
 
                     if (constructor == null || !constructor.IsPublic) continue;
 
-                    EmailAndParser.ScriptingInterface.ScriptBasedParser obj = constructor.Invoke(null) as EmailAndParser.ScriptingInterface.ScriptBasedParser;
+                    EmailAndParser.ScriptingInterface.ScriptBasedParser parser = constructor.Invoke(null) as EmailAndParser.ScriptingInterface.ScriptBasedParser;
 
-                    if (obj == null) continue;
+                    if (parser == null) continue;
 
                     //parse
                     try
                     {
 
-                        obj.output_handler = output_handler;
-                        new_fields = obj.ParseEmail(email);
+                        parser.output_handler = output_handler;
+                        new_fields = parser.ParseEmail(email);
                     }
                     catch (Exception)
                     {

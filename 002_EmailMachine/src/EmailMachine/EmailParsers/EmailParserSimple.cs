@@ -50,59 +50,56 @@ namespace EmailMachine.EmailParsers
             public override string ToString()
             {
                 string str = "";
-                if (true)
+                switch (start_delimiter_type)
                 {
-                    switch (start_delimiter_type)
-                    {
-                        case FieldRule.DelimiterType.any_of_these_chars:
-                            str += "Start Delimiter: '" + start_delimiter + "'";
-                            break;
-                        case FieldRule.DelimiterType.end_of_line:
-                            str += "Start Delimiter: End-of-Line";
-                            break;
-                        case FieldRule.DelimiterType.regular_expression:
-                            str += "Start Delimiter: [Reg. Expr.] '" + start_delimiter + "'";
-                            break;
-                        case FieldRule.DelimiterType.text:
-                            str += "Start Delimiter: [Text] '" + start_delimiter + "'";
-                            break;
-                        case FieldRule.DelimiterType.wildcard_expression:
-                            str += "Start Delimiter: [Wildcard Expr.] '" + start_delimiter + "'";
-                            break;
-                        case FieldRule.DelimiterType.specific_position:
-                            str += "Start Pos. at Line " + start_line_pos + " Char " + start_char_pos;
-                            break;
-                    }
+                    case FieldRule.DelimiterType.any_of_these_chars:
+                        str += "Start Delimiter: '" + start_delimiter + "'";
+                        break;
+                    case FieldRule.DelimiterType.end_of_line:
+                        str += "Start Delimiter: End-of-Line";
+                        break;
+                    case FieldRule.DelimiterType.regular_expression:
+                        str += "Start Delimiter: [Reg. Expr.] '" + start_delimiter + "'";
+                        break;
+                    case FieldRule.DelimiterType.text:
+                        str += "Start Delimiter: [Text] '" + start_delimiter + "'";
+                        break;
+                    case FieldRule.DelimiterType.wildcard_expression:
+                        str += "Start Delimiter: [Wildcard Expr.] '" + start_delimiter + "'";
+                        break;
+                    case FieldRule.DelimiterType.specific_position:
+                        str += "Start Pos. at Line " + start_line_pos + " Char " + start_char_pos;
+                        break;
+                }
 
-                    switch (end_delimiter_type)
-                    {
-                        case FieldRule.DelimiterType.any_of_these_chars:
-                            str += ", End Delimiter: '" + end_delimiter + "'";
-                            break;
-                        case FieldRule.DelimiterType.end_of_line:
-                            str += ", End Delimiter: End-of-Line";
-                            break;
-                        case FieldRule.DelimiterType.regular_expression:
-                            str += ", End Delimiter: [Reg. Expr.] '" + end_delimiter + "'";
-                            break;
-                        case FieldRule.DelimiterType.text:
-                            str += ", End Delimiter: [Text] '" + end_delimiter + "'";
-                            break;
-                        case FieldRule.DelimiterType.wildcard_expression:
-                            str += ", End Delimiter: [Wildcard Expr.] '" + end_delimiter + "'";
-                            break;
-                        case FieldRule.DelimiterType.specific_position:
-                            str += ", End Pos. at Line " + end_line_pos + " Char " + end_char_pos;
-                            break;
-                    }
-                    if (can_appear_multiple_times)
-                    {
-                        str += ", Multiple Occur.";
-                    }
-                    if (end_delimiter_type == FieldRule.DelimiterType.none || start_delimiter_type == FieldRule.DelimiterType.none)
-                    {
-                        str = "Delimiter Settings of this field are not fully specified";
-                    }
+                switch (end_delimiter_type)
+                {
+                    case FieldRule.DelimiterType.any_of_these_chars:
+                        str += ", End Delimiter: '" + end_delimiter + "'";
+                        break;
+                    case FieldRule.DelimiterType.end_of_line:
+                        str += ", End Delimiter: End-of-Line";
+                        break;
+                    case FieldRule.DelimiterType.regular_expression:
+                        str += ", End Delimiter: [Reg. Expr.] '" + end_delimiter + "'";
+                        break;
+                    case FieldRule.DelimiterType.text:
+                        str += ", End Delimiter: [Text] '" + end_delimiter + "'";
+                        break;
+                    case FieldRule.DelimiterType.wildcard_expression:
+                        str += ", End Delimiter: [Wildcard Expr.] '" + end_delimiter + "'";
+                        break;
+                    case FieldRule.DelimiterType.specific_position:
+                        str += ", End Pos. at Line " + end_line_pos + " Char " + end_char_pos;
+                        break;
+                }
+                if (can_appear_multiple_times)
+                {
+                    str += ", Multiple Occur.";
+                }
+                if (end_delimiter_type == FieldRule.DelimiterType.none || start_delimiter_type == FieldRule.DelimiterType.none)
+                {
+                    str = "Delimiter Settings of this field are not fully specified";
                 }
 
 
@@ -142,7 +139,7 @@ namespace EmailMachine.EmailParsers
             }
 
 
-            EmailMachine.EmailSources.EmailStorageContainer storage_container = State.GetStorageFromAGivenEmail(email_to_parse);
+            EmailStorageContainer storage_container = State.GetStorageFromAGivenEmail(email_to_parse);
             if (storage_container != null)
             {
                 storage_container.SaveChanges();
@@ -180,8 +177,7 @@ namespace EmailMachine.EmailParsers
                 {
                     return str_values;
                 }
-                int strl = 0;
-                strl = final_delimiters_location.EndIndex - delimiters_location.StartIndex;
+                int strl = final_delimiters_location.EndIndex - delimiters_location.StartIndex;
                 if (strl < 0)
                 {
                     strl = 0;
@@ -224,8 +220,7 @@ namespace EmailMachine.EmailParsers
                         }
                         start_search_at_local = final_delimiters_location.StartIndex;
 
-                        int strl = 0;
-                        strl = final_delimiters_location.EndIndex - delimiters_location.StartIndex;
+                        int strl = final_delimiters_location.EndIndex - delimiters_location.StartIndex;
                         if (strl < 0)
                         {
                             strl = 0;

@@ -115,12 +115,12 @@ namespace EmailMachine.EmailSources
                         }
 
                         //set filtering targets for future use
-                        bool successfullyAddedHeader = msg.Headers.Add(EmailSourceBase.email_filter_id_header, uid, true);
+                        msg.Headers.Add(EmailSourceBase.email_filter_id_header, uid, true);
 
                         Email email = new Email();
 
                         MemoryStream ms = new MemoryStream();
-                        bool output = msg.SaveMessage(ms);
+                        msg.SaveMessage(ms);
                         email.EmlFile = ms.ToArray();
                         email.Uid = uid;
 
