@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using System.Reflection;
 
-namespace A
+namespace EmailAndParser
 {
     public class AssemblyInfoAttribute : Attribute
     {
@@ -34,7 +34,7 @@ namespace A
                 if (embeddedAssembly != null)
                     return embeddedAssembly;
                 Stream resourceStream = executingAssembly.GetManifestResourceStream(embeddedName);
-                byte[] assemblyBytes = ce11ca0193256a91c0450d6b31eb5ca9b.cc9932001371531bd918eda8efedfb81e(resourceStream);
+                byte[] assemblyBytes = EmbeddedAssemblyReader.ReadAssemblyBytes(resourceStream);
                 embeddedAssembly = Assembly.Load(assemblyBytes);
                 return embeddedAssembly;
             }
