@@ -140,7 +140,7 @@ namespace EmailAndParser.Tests
                 editor.LoadWithEmailSourceEmail(TestSupport.Email("Invoice 7", "Order number: 1234"));
                 Func<string, string> box = name => editor.Controls.Find(name, true)[0].Text;
                 Assert.Equal(new[] { "", "alice@example.com", "Invoice 7", "Order number: 1234" },
-                    new[] { box("textBox_headersToEmail"), box("textBox_headersFromName"), box("textBox_headersCcEmail"), box("textBox_headersBccEmail") });
+                    new[] { box("textBox_headersToEmail"), box("textBox_headersFromName"), box("textBox_headersSubject"), box("textBox_headersBody") });
             }
         }
     }

@@ -28,13 +28,13 @@ namespace EmailAndParser.Main
         /// </summary>
         private void InitializeComponent()
         {
-            this.textBox_headersBccEmail = new System.Windows.Forms.TextBox();
+            this.textBox_headersBody = new System.Windows.Forms.TextBox();
             this.label6 = new System.Windows.Forms.Label();
-            this.textBox_headersCcEmail = new System.Windows.Forms.TextBox();
-            this.label7 = new System.Windows.Forms.Label();
             this.textBox_headersSubject = new System.Windows.Forms.TextBox();
+            this.label7 = new System.Windows.Forms.Label();
+            this.textBox_headersBccEmail = new System.Windows.Forms.TextBox();
             this.label2 = new System.Windows.Forms.Label();
-            this.textBox_headersFromEmail = new System.Windows.Forms.TextBox();
+            this.textBox_headersCcEmail = new System.Windows.Forms.TextBox();
             this.label3 = new System.Windows.Forms.Label();
             this.textBox_headersToEmail = new System.Windows.Forms.TextBox();
             this.label4 = new System.Windows.Forms.Label();
@@ -43,18 +43,18 @@ namespace EmailAndParser.Main
             this.tableLayoutPanel3.SuspendLayout();
             this.SuspendLayout();
             // 
-            // textBox_headersBccEmail
+            // textBox_headersBody
             // 
-            this.textBox_headersBccEmail.AcceptsReturn = true;
-            this.textBox_headersBccEmail.AcceptsTab = true;
-            this.textBox_headersBccEmail.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.textBox_headersBccEmail.Location = new System.Drawing.Point(68, 131);
-            this.textBox_headersBccEmail.Margin = new System.Windows.Forms.Padding(6, 6, 6, 6);
-            this.textBox_headersBccEmail.Multiline = true;
-            this.textBox_headersBccEmail.Name = "textBox_headersBccEmail";
-            this.textBox_headersBccEmail.ScrollBars = System.Windows.Forms.ScrollBars.Both;
-            this.textBox_headersBccEmail.Size = new System.Drawing.Size(406, 384);
-            this.textBox_headersBccEmail.TabIndex = 22;
+            this.textBox_headersBody.AcceptsReturn = true;
+            this.textBox_headersBody.AcceptsTab = true;
+            this.textBox_headersBody.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.textBox_headersBody.Location = new System.Drawing.Point(68, 131);
+            this.textBox_headersBody.Margin = new System.Windows.Forms.Padding(6, 6, 6, 6);
+            this.textBox_headersBody.Multiline = true;
+            this.textBox_headersBody.Name = "textBox_headersBody";
+            this.textBox_headersBody.ScrollBars = System.Windows.Forms.ScrollBars.Both;
+            this.textBox_headersBody.Size = new System.Drawing.Size(406, 384);
+            this.textBox_headersBody.TabIndex = 22;
             // 
             // label6
             // 
@@ -66,14 +66,14 @@ namespace EmailAndParser.Main
             this.label6.Text = "Subject";
             this.label6.TextAlign = System.Drawing.ContentAlignment.BottomRight;
             // 
-            // textBox_headersCcEmail
+            // textBox_headersSubject
             // 
-            this.textBox_headersCcEmail.Dock = System.Windows.Forms.DockStyle.Top;
-            this.textBox_headersCcEmail.Location = new System.Drawing.Point(68, 106);
-            this.textBox_headersCcEmail.Margin = new System.Windows.Forms.Padding(6, 6, 6, 6);
-            this.textBox_headersCcEmail.Name = "textBox_headersCcEmail";
-            this.textBox_headersCcEmail.Size = new System.Drawing.Size(406, 20);
-            this.textBox_headersCcEmail.TabIndex = 20;
+            this.textBox_headersSubject.Dock = System.Windows.Forms.DockStyle.Top;
+            this.textBox_headersSubject.Location = new System.Drawing.Point(68, 106);
+            this.textBox_headersSubject.Margin = new System.Windows.Forms.Padding(6, 6, 6, 6);
+            this.textBox_headersSubject.Name = "textBox_headersSubject";
+            this.textBox_headersSubject.Size = new System.Drawing.Size(406, 20);
+            this.textBox_headersSubject.TabIndex = 20;
             // 
             // label7
             // 
@@ -86,14 +86,14 @@ namespace EmailAndParser.Main
             this.label7.Text = "Bcc";
             this.label7.TextAlign = System.Drawing.ContentAlignment.BottomRight;
             // 
-            // textBox_headersSubject
+            // textBox_headersBccEmail
             // 
-            this.textBox_headersSubject.Dock = System.Windows.Forms.DockStyle.Top;
-            this.textBox_headersSubject.Location = new System.Drawing.Point(68, 81);
-            this.textBox_headersSubject.Margin = new System.Windows.Forms.Padding(6, 6, 6, 6);
-            this.textBox_headersSubject.Name = "textBox_headersSubject";
-            this.textBox_headersSubject.Size = new System.Drawing.Size(406, 20);
-            this.textBox_headersSubject.TabIndex = 18;
+            this.textBox_headersBccEmail.Dock = System.Windows.Forms.DockStyle.Top;
+            this.textBox_headersBccEmail.Location = new System.Drawing.Point(68, 81);
+            this.textBox_headersBccEmail.Margin = new System.Windows.Forms.Padding(6, 6, 6, 6);
+            this.textBox_headersBccEmail.Name = "textBox_headersBccEmail";
+            this.textBox_headersBccEmail.Size = new System.Drawing.Size(406, 20);
+            this.textBox_headersBccEmail.TabIndex = 18;
             // 
             // label2
             // 
@@ -106,14 +106,14 @@ namespace EmailAndParser.Main
             this.label2.Text = "Cc";
             this.label2.TextAlign = System.Drawing.ContentAlignment.BottomRight;
             // 
-            // textBox_headersFromEmail
+            // textBox_headersCcEmail
             // 
-            this.textBox_headersFromEmail.Dock = System.Windows.Forms.DockStyle.Top;
-            this.textBox_headersFromEmail.Location = new System.Drawing.Point(68, 56);
-            this.textBox_headersFromEmail.Margin = new System.Windows.Forms.Padding(6, 6, 6, 6);
-            this.textBox_headersFromEmail.Name = "textBox_headersFromEmail";
-            this.textBox_headersFromEmail.Size = new System.Drawing.Size(406, 20);
-            this.textBox_headersFromEmail.TabIndex = 16;
+            this.textBox_headersCcEmail.Dock = System.Windows.Forms.DockStyle.Top;
+            this.textBox_headersCcEmail.Location = new System.Drawing.Point(68, 56);
+            this.textBox_headersCcEmail.Margin = new System.Windows.Forms.Padding(6, 6, 6, 6);
+            this.textBox_headersCcEmail.Name = "textBox_headersCcEmail";
+            this.textBox_headersCcEmail.Size = new System.Drawing.Size(406, 20);
+            this.textBox_headersCcEmail.TabIndex = 16;
             // 
             // label3
             // 
@@ -160,11 +160,11 @@ namespace EmailAndParser.Main
             this.tableLayoutPanel3.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 13.09711F));
             this.tableLayoutPanel3.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 86.9029F));
             this.tableLayoutPanel3.Controls.Add(this.textBox_headersFromName, 1, 0);
-            this.tableLayoutPanel3.Controls.Add(this.textBox_headersCcEmail, 1, 4);
+            this.tableLayoutPanel3.Controls.Add(this.textBox_headersSubject, 1, 4);
             this.tableLayoutPanel3.Controls.Add(this.textBox_headersToEmail, 1, 1);
-            this.tableLayoutPanel3.Controls.Add(this.textBox_headersFromEmail, 1, 2);
-            this.tableLayoutPanel3.Controls.Add(this.textBox_headersBccEmail, 1, 5);
-            this.tableLayoutPanel3.Controls.Add(this.textBox_headersSubject, 1, 3);
+            this.tableLayoutPanel3.Controls.Add(this.textBox_headersCcEmail, 1, 2);
+            this.tableLayoutPanel3.Controls.Add(this.textBox_headersBody, 1, 5);
+            this.tableLayoutPanel3.Controls.Add(this.textBox_headersBccEmail, 1, 3);
             this.tableLayoutPanel3.Controls.Add(this.label4, 0, 0);
             this.tableLayoutPanel3.Controls.Add(this.label3, 0, 1);
             this.tableLayoutPanel3.Controls.Add(this.label2, 0, 2);
@@ -197,13 +197,13 @@ namespace EmailAndParser.Main
         }
 
         #endregion
-        private System.Windows.Forms.TextBox textBox_headersBccEmail;
+        private System.Windows.Forms.TextBox textBox_headersBody;
         private System.Windows.Forms.Label label6;
-        private System.Windows.Forms.TextBox textBox_headersCcEmail;
-        private System.Windows.Forms.Label label7;
         private System.Windows.Forms.TextBox textBox_headersSubject;
+        private System.Windows.Forms.Label label7;
+        private System.Windows.Forms.TextBox textBox_headersBccEmail;
         private System.Windows.Forms.Label label2;
-        private System.Windows.Forms.TextBox textBox_headersFromEmail;
+        private System.Windows.Forms.TextBox textBox_headersCcEmail;
         private System.Windows.Forms.Label label3;
         private System.Windows.Forms.TextBox textBox_headersToEmail;
         private System.Windows.Forms.Label label4;

@@ -37,15 +37,15 @@ namespace EmailAndParser.Main
             if (fill_with_this_email == null)
                 return;
 
-            string fromButNotSpecified = "";
+            string notSpecified = "";
 
             // default values
-            string toEmail = fromButNotSpecified;
-            string fromName = fromButNotSpecified;
-            string subject = fromButNotSpecified;
-            string content = fromButNotSpecified;
-            string ccEmail = fromButNotSpecified;
-            string bccEmail = fromButNotSpecified;
+            string toEmail = notSpecified;
+            string fromName = notSpecified;
+            string subject = notSpecified;
+            string content = notSpecified;
+            string ccEmail = notSpecified;
+            string bccEmail = notSpecified;
 
             // Loads the related field pairs so the lookups below run over the stored pairs.
             fill_with_this_email.FieldValuePairs.Load();
@@ -53,26 +53,22 @@ namespace EmailAndParser.Main
             try
             {
                 // A tag with no pair leaves its own field at the empty default; the others are still filled.
-                toEmail = fill_with_this_email.FieldValuePairs.FirstOrDefault(ce => ce.FieldName == EmailMachine.Model.EMAIL_FieldTags.EmailToEmail)?.FieldValue ?? fromButNotSpecified;
-                fromName = fill_with_this_email.FieldValuePairs.FirstOrDefault(ce => ce.FieldName == EmailMachine.Model.EMAIL_FieldTags.EmailFromName)?.FieldValue ?? fromButNotSpecified;
-                subject = fill_with_this_email.FieldValuePairs.FirstOrDefault(ce => ce.FieldName == EmailMachine.Model.EMAIL_FieldTags.EmailSubject)?.FieldValue ?? fromButNotSpecified;
-                content = fill_with_this_email.FieldValuePairs.FirstOrDefault(ce => ce.FieldName == EmailMachine.Model.EMAIL_FieldTags.EmailText)?.FieldValue ?? fromButNotSpecified;
-                ccEmail = fill_with_this_email.FieldValuePairs.FirstOrDefault(ce => ce.FieldName == EmailMachine.Model.EMAIL_FieldTags.EmailCcEmail)?.FieldValue ?? fromButNotSpecified;
-                bccEmail = fill_with_this_email.FieldValuePairs.FirstOrDefault(ce => ce.FieldName == EmailMachine.Model.EMAIL_FieldTags.EmailBccEmail)?.FieldValue ?? fromButNotSpecified;
+                toEmail = fill_with_this_email.FieldValuePairs.FirstOrDefault(pair => pair.FieldName == EmailMachine.Model.EMAIL_FieldTags.EmailToEmail)?.FieldValue ?? notSpecified;
+                fromName = fill_with_this_email.FieldValuePairs.FirstOrDefault(pair => pair.FieldName == EmailMachine.Model.EMAIL_FieldTags.EmailFromName)?.FieldValue ?? notSpecified;
+                subject = fill_with_this_email.FieldValuePairs.FirstOrDefault(pair => pair.FieldName == EmailMachine.Model.EMAIL_FieldTags.EmailSubject)?.FieldValue ?? notSpecified;
+                content = fill_with_this_email.FieldValuePairs.FirstOrDefault(pair => pair.FieldName == EmailMachine.Model.EMAIL_FieldTags.EmailText)?.FieldValue ?? notSpecified;
+                ccEmail = fill_with_this_email.FieldValuePairs.FirstOrDefault(pair => pair.FieldName == EmailMachine.Model.EMAIL_FieldTags.EmailCcEmail)?.FieldValue ?? notSpecified;
+                bccEmail = fill_with_this_email.FieldValuePairs.FirstOrDefault(pair => pair.FieldName == EmailMachine.Model.EMAIL_FieldTags.EmailBccEmail)?.FieldValue ?? notSpecified;
             }
             catch { }
 
             // set text box properties
             textBox_headersToEmail.Text = toEmail;
-            // Apart from ToEmail, the boxes hold something other than their names say: FromName
-            // holds the sender, CcEmail the subject, BccEmail the body, FromEmail the Cc list and
-            // Subject the Bcc list. The load, validate and export methods all keep this mapping,
-            // so a change to one box's role must be made in every one of them.
             textBox_headersFromName.Text = fromName;
-            textBox_headersCcEmail.Text = subject;
-            textBox_headersBccEmail.Text = content;
-            textBox_headersFromEmail.Text = ccEmail;
-            textBox_headersSubject.Text = bccEmail;
+            textBox_headersSubject.Text = subject;
+            textBox_headersBody.Text = content;
+            textBox_headersCcEmail.Text = ccEmail;
+            textBox_headersBccEmail.Text = bccEmail;
         }
 
         /// <summary>
@@ -88,10 +84,10 @@ namespace EmailAndParser.Main
             // set text box properties
             textBox_headersToEmail.Text = fill_with_this_email.To.AsString;
             textBox_headersFromName.Text = fill_with_this_email.From.AsString;
-            textBox_headersCcEmail.Text = fill_with_this_email.Subject;
-            textBox_headersBccEmail.Text = fill_with_this_email.BodyPlainText;
-            textBox_headersFromEmail.Text = fill_with_this_email.Cc.AsString;
-            textBox_headersSubject.Text = fill_with_this_email.Bcc.AsString;
+            textBox_headersSubject.Text = fill_with_this_email.Subject;
+            textBox_headersBody.Text = fill_with_this_email.BodyPlainText;
+            textBox_headersCcEmail.Text = fill_with_this_email.Cc.AsString;
+            textBox_headersBccEmail.Text = fill_with_this_email.Bcc.AsString;
         }
 
         #endregion // LOAD METHODS
@@ -148,9 +144,9 @@ namespace EmailAndParser.Main
             }
 
             // attempt Cc email
-            if (textBox_headersFromEmail.Text.Length > 0)
+            if (textBox_headersCcEmail.Text.Length > 0)
             {
-                string[] ccAddressesAsStrings = textBox_headersFromEmail.Text.Split(Model.EMAIL_ADDRESS_SEPARATOR.ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+                string[] ccAddressesAsStrings = textBox_headersCcEmail.Text.Split(Model.EMAIL_ADDRESS_SEPARATOR.ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
 
                 foreach (string destination in ccAddressesAsStrings)
                 {
@@ -160,16 +156,16 @@ namespace EmailAndParser.Main
                     } 
                     catch (Exception)
                     {
-                        if (!fieldsToFlash.Exists(flagged => flagged == textBox_headersFromEmail))
-                            fieldsToFlash.Add(textBox_headersFromEmail);
+                        if (!fieldsToFlash.Exists(flagged => flagged == textBox_headersCcEmail))
+                            fieldsToFlash.Add(textBox_headersCcEmail);
                     }
                 }
             }
 
             // attempt Bcc email
-            if (textBox_headersSubject.Text.Length > 0)
+            if (textBox_headersBccEmail.Text.Length > 0)
             {
-                string[] bccAddressesAsStrings = textBox_headersSubject.Text.Split(Model.EMAIL_ADDRESS_SEPARATOR.ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+                string[] bccAddressesAsStrings = textBox_headersBccEmail.Text.Split(Model.EMAIL_ADDRESS_SEPARATOR.ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
 
                 foreach (string destination in bccAddressesAsStrings)
                 {
@@ -179,17 +175,17 @@ namespace EmailAndParser.Main
                     } 
                     catch (Exception)
                     {
-                        if (!fieldsToFlash.Exists(flagged => flagged == textBox_headersSubject))
-                            fieldsToFlash.Add(textBox_headersSubject);
+                        if (!fieldsToFlash.Exists(flagged => flagged == textBox_headersBccEmail))
+                            fieldsToFlash.Add(textBox_headersBccEmail);
                     }
                 }
             }
             
             // attempt subject
-            if (textBox_headersCcEmail.Text.Length == 0)
+            if (textBox_headersSubject.Text.Length == 0)
             {
-                // The subject, held in this box, must not be empty; the body box is never checked.
-                fieldsToFlash.Add(textBox_headersCcEmail);
+                // The subject must not be empty; the body box is never checked.
+                fieldsToFlash.Add(textBox_headersSubject);
             }
 
             // flash everything marked in red
@@ -221,12 +217,12 @@ namespace EmailAndParser.Main
             
             email.Uid = "";
 
-            email.FieldValuePairs.Add(new FieldValuePair() { FieldName = EmailMachine.Model.EMAIL_FieldTags.EmailSubject, FieldValue = textBox_headersCcEmail.Text });
+            email.FieldValuePairs.Add(new FieldValuePair() { FieldName = EmailMachine.Model.EMAIL_FieldTags.EmailSubject, FieldValue = textBox_headersSubject.Text });
             email.FieldValuePairs.Add(new FieldValuePair() { FieldName = EmailMachine.Model.EMAIL_FieldTags.EmailFromName, FieldValue = textBox_headersFromName.Text });
             email.FieldValuePairs.Add(new FieldValuePair() { FieldName = EmailMachine.Model.EMAIL_FieldTags.EmailToEmail, FieldValue = textBox_headersToEmail.Text });
-            email.FieldValuePairs.Add(new FieldValuePair() { FieldName = EmailMachine.Model.EMAIL_FieldTags.EmailText, FieldValue = textBox_headersBccEmail.Text });
-            email.FieldValuePairs.Add(new FieldValuePair() { FieldName = EmailMachine.Model.EMAIL_FieldTags.EmailCcEmail, FieldValue = textBox_headersFromEmail.Text });
-            email.FieldValuePairs.Add(new FieldValuePair() { FieldName = EmailMachine.Model.EMAIL_FieldTags.EmailBccEmail, FieldValue = textBox_headersSubject.Text });
+            email.FieldValuePairs.Add(new FieldValuePair() { FieldName = EmailMachine.Model.EMAIL_FieldTags.EmailText, FieldValue = textBox_headersBody.Text });
+            email.FieldValuePairs.Add(new FieldValuePair() { FieldName = EmailMachine.Model.EMAIL_FieldTags.EmailCcEmail, FieldValue = textBox_headersCcEmail.Text });
+            email.FieldValuePairs.Add(new FieldValuePair() { FieldName = EmailMachine.Model.EMAIL_FieldTags.EmailBccEmail, FieldValue = textBox_headersBccEmail.Text });
 
             // dates to current datetime
             email.FieldValuePairs.Add(new FieldValuePair() { FieldName = EmailMachine.Model.EMAIL_FieldTags.ActualDate, FieldValue = DateTime.Now.ToString() });
@@ -241,7 +237,7 @@ namespace EmailAndParser.Main
             
             System.IO.MemoryStream mystream = new System.IO.MemoryStream();
             
-            bool woot = fromWithEml.SaveMessage(mystream);
+            fromWithEml.SaveMessage(mystream);
             
             // ToArray copies the whole stream content whatever its current position, so no rewind
             // is needed after saving.
@@ -258,14 +254,12 @@ namespace EmailAndParser.Main
         {
             MailBee.Mime.MailMessage mailMessageComposition = new MailBee.Mime.MailMessage();
 
-            // Uses the same box mapping as the load methods: sender from FromName, subject from
-            // CcEmail, Cc from FromEmail, Bcc from Subject and body from BccEmail.
             mailMessageComposition.From = MailBee.Mime.EmailAddress.Parse(textBox_headersFromName.Text);
             mailMessageComposition.To = MailBee.Mime.EmailAddressCollection.Parse(textBox_headersToEmail.Text);
-            mailMessageComposition.Subject = textBox_headersCcEmail.Text;
-            mailMessageComposition.Cc = MailBee.Mime.EmailAddressCollection.Parse(textBox_headersFromEmail.Text);
-            mailMessageComposition.Bcc = MailBee.Mime.EmailAddressCollection.Parse(textBox_headersSubject.Text);
-            mailMessageComposition.BodyPlainText = textBox_headersBccEmail.Text;
+            mailMessageComposition.Subject = textBox_headersSubject.Text;
+            mailMessageComposition.Cc = MailBee.Mime.EmailAddressCollection.Parse(textBox_headersCcEmail.Text);
+            mailMessageComposition.Bcc = MailBee.Mime.EmailAddressCollection.Parse(textBox_headersBccEmail.Text);
+            mailMessageComposition.BodyPlainText = textBox_headersBody.Text;
 
             return mailMessageComposition;
         }
