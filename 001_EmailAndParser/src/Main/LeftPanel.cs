@@ -94,35 +94,35 @@ namespace EmailAndParser.Main
 			//insertar los items en el control listview
 			foreach (EmailSourceBase email_source in State.email_sources)
 			{
-				ListViewItem Item1 = new ListViewItem(email_source.email_address);
+				ListViewItem source_item = new ListViewItem(email_source.email_address);
 				// The id as text is the key used to find this row again: by
 				// get_listviewitem_with_this_id, get_object_from_listviewitem, AnimateItem, and
 				// the restore of the selection.
-				Item1.Name = email_source.id.ToString();
-				Item1.Group = lst_EmailAndParsers.Groups[Glo.email_sources.group];
-				Item1.ImageIndex = ReturnImageIndexForThisItem(email_source);
+				source_item.Name = email_source.id.ToString();
+				source_item.Group = lst_EmailAndParsers.Groups[Glo.email_sources.group];
+				source_item.ImageIndex = ReturnImageIndexForThisItem(email_source);
 				if (email_source.enabled == false)
 				{
-					Item1.ForeColor = Color.Gray;
+					source_item.ForeColor = Color.Gray;
 				}
 
-				ListViewItem Item = lst_EmailAndParsers.Items.Add(Item1);
+				lst_EmailAndParsers.Items.Add(source_item);
 
 				//obtener los EmailFilter que filtran el email de esta email_source
 				List<EmailFilter> filters = email_source.email_filters.FindAll(delegate(EmailFilter email_filter) { return email_filter.filters_email_from_the_email_source_id == email_source.id; });
 				foreach (EmailFilter email_filter in filters)
 				{
 					// The leading spaces indent a filter under its source.
-					ListViewItem Item2 = new ListViewItem("      " + email_filter.name);
-					Item2.Name = email_filter.id.ToString();
-					Item2.Group = lst_EmailAndParsers.Groups[Glo.email_sources.group];
-					Item2.ImageIndex = ReturnImageIndexForThisItem(email_filter);
+					ListViewItem filter_item = new ListViewItem("      " + email_filter.name);
+					filter_item.Name = email_filter.id.ToString();
+					filter_item.Group = lst_EmailAndParsers.Groups[Glo.email_sources.group];
+					filter_item.ImageIndex = ReturnImageIndexForThisItem(email_filter);
 					// A filter is greyed when it or its source is disabled.
 					if (email_filter.enabled == false || email_source.enabled == false)
 					{
-						Item2.ForeColor = Color.Gray;
+						filter_item.ForeColor = Color.Gray;
 					}
-					lst_EmailAndParsers.Items.Add(Item2);
+					lst_EmailAndParsers.Items.Add(filter_item);
 
 				}
 			}
@@ -172,7 +172,6 @@ namespace EmailAndParser.Main
 				lst_EmailAndParsers.Items.Add(new_item);
 
 				//--poner el boton (control button) a la altura del item
-				Rectangle boundingBox = new_item.GetBounds(ItemBoundsPortion.Entire);
 				AddEmailParserButton.SetBounds(
 					new_item.Bounds.X + 3,
 					new_item.Bounds.Y + 2,
@@ -202,12 +201,12 @@ namespace EmailAndParser.Main
 				{
 					lvItem.ForeColor = Color.Gray;
 				}
-				ListViewItem itemx = lst_EmailAndParsers.Items.Add(lvItem);
+				lst_EmailAndParsers.Items.Add(lvItem);
 			}
 			{
 				ListViewItem new_item = new ListViewItem(" ");
 				new_item.Group = lst_EmailAndParsers.Groups[Glo.actions.group];
-				ListViewItem itemx = lst_EmailAndParsers.Items.Add(new_item);
+				lst_EmailAndParsers.Items.Add(new_item);
 				AddActionButton.SetBounds(
 					new_item.Bounds.X + 3,
 					new_item.Bounds.Y + 2,
@@ -322,7 +321,7 @@ namespace EmailAndParser.Main
 			else if (EmailAndParserItem.GetType() == typeof(EmailFilter))
 			{
 				EmailFilter filtro = EmailAndParserItem as EmailFilter;
-				//emailation_id è l'id della bandeja, se questa non esiste piu, è cmq false
+				//filters_email_from_the_email_source_id è l'id della bandeja, se questa non esiste piu, è cmq false
 				object loro_fonte_email = EmailMachine.State.GetObjectFromId(filtro.filters_email_from_the_email_source_id);
 				// A filter whose source id resolves to nothing counts as under an enabled source.
 				bool la_loro_fonte_email_is_enabled = true;//per default true, perchuè puo succedere che la loro fonte_mail non esista piu
@@ -332,7 +331,7 @@ namespace EmailAndParser.Main
 				}
 
 
-				if ((EmailAndParserItem as EmailFilter).enabled)
+				if (filtro.enabled)
 				{
 					if (la_loro_fonte_email_is_enabled) return 2;//filtro attivo
 					else return 3;
@@ -516,10 +515,10 @@ namespace EmailAndParser.Main
 				{
 					GrafoEnlaces.Enlace arista = new GrafoEnlaces.Enlace();
 
-					arista.listview1 = origen;
-					arista.de1 = par.a;
-					arista.listview2 = destino;
-					arista.de2 = par.b;
+					arista.origen = origen;
+					arista.id_origen = par.a;
+					arista.destino = destino;
+					arista.id_destino = par.b;
 					grafo.Add(arista);
 				}
 			}
@@ -536,28 +535,26 @@ namespace EmailAndParser.Main
 			foreach (GraphicsPath old_path in graphicsPaths_Forward) old_path.Dispose();
 			graphicsPaths_Backward.Clear();
 			graphicsPaths_Forward.Clear();
-			foreach (GrafoEnlaces.Enlace c in grafo)
+			foreach (GrafoEnlaces.Enlace enlace in grafo)
 			{
 				GraphicsPath camino = new GraphicsPath();
 
-				ListViewItem l1_property = c.listview1;
-				ListViewItem l2_property = c.listview2;
-				Rectangle bounds1_property = l1_property.GetBounds(ItemBoundsPortion.Icon);
-				Rectangle bounds2_property = l2_property.GetBounds(ItemBoundsPortion.Icon);
+				Rectangle bounds_origen = enlace.origen.GetBounds(ItemBoundsPortion.Icon);
+				Rectangle bounds_destino = enlace.destino.GetBounds(ItemBoundsPortion.Icon);
 
 				// One cubic Bezier per link. It leaves the panel's right edge at the source icon
 				// (Y+8), bends left by 5 + depth*5 and returns to the right edge at the target
 				// icon (Y+2). With width 40 and depth 4 both control points sit at x = 40-5-20 =
 				// 15, so longer spans bulge further out than shorter ones.
-				Point SourceInicio = new Point(panel3.Width, bounds1_property.Y + 8);
-				Point SourceFinal = new Point(panel3.Width - 5 - (c.Profundidad * 5), bounds1_property.Y + 8);
-				Point DestinationInicio = new Point(panel3.Width - 5 - (c.Profundidad * 5), bounds2_property.Y + 2);
-				Point DestinationFinal = new Point(panel3.Width, bounds2_property.Y + 2);
+				Point SourceInicio = new Point(panel3.Width, bounds_origen.Y + 8);
+				Point SourceFinal = new Point(panel3.Width - 5 - (enlace.Profundidad * 5), bounds_origen.Y + 8);
+				Point DestinationInicio = new Point(panel3.Width - 5 - (enlace.Profundidad * 5), bounds_destino.Y + 2);
+				Point DestinationFinal = new Point(panel3.Width, bounds_destino.Y + 2);
 				Point[] curvePoints = new Point[] { SourceInicio, SourceFinal, DestinationInicio, DestinationFinal };
 				camino.AddBeziers(curvePoints);
 				// A negative source id marks a backward link, drawn in the lighter pen by
 				// panel3_Paint.
-				if (c.de1 < 0)
+				if (enlace.id_origen < 0)
 				{
 					graphicsPaths_Backward.Add(camino);
 				}
@@ -672,7 +669,7 @@ namespace EmailAndParser.Main
 			temp.name = name_;
 
 			ActionDialog dlg = new ActionDialog(temp);
-			DialogResult result = dlg.ShowDialog(this);
+			dlg.ShowDialog(this);
 			if (dlg.DialogResult == DialogResult.OK)
 			{
 				EmailMachine.State.actions.Add(dlg.resulting_action);
@@ -684,7 +681,7 @@ namespace EmailAndParser.Main
 			EmailMachine.EmailSources.EmailSourceEmpty temp = new EmailMachine.EmailSources.EmailSourceEmpty();
 			temp.id = State.getNewId(null);
 			EmailSourceDialog dlg = new EmailSourceDialog(temp);
-			DialogResult result = dlg.ShowDialog(this);
+			dlg.ShowDialog(this);
 			if (dlg.DialogResult == DialogResult.OK)
 			{
 				State.email_sources.Add(dlg.resulting_email_source);
@@ -718,7 +715,7 @@ namespace EmailAndParser.Main
 			temp.name = name_;
 
 			EmailParserDialog dlg = new EmailParserDialog(temp);
-			DialogResult result = dlg.ShowDialog(this);
+			dlg.ShowDialog(this);
 			if (dlg.DialogResult == DialogResult.OK)
 			{
 				State.email_parsers.Add(dlg.resulting_email_parser);
@@ -974,7 +971,6 @@ namespace EmailAndParser.Main
 		{
 			foreach (ListViewItem lvi in lst_EmailAndParsers.SelectedItems)
 			{
-				String text_ = lvi.Text;
 				object Elemento = get_object_from_listviewitem(lvi);
 				if (Elemento == null) continue;
 				if (Elemento.GetType().BaseType == typeof(EmailSourceBase))
@@ -1137,20 +1133,20 @@ namespace EmailAndParser.Main
 			else if (Elemento.GetType().BaseType == typeof(ActionBase))
 			{
 				ActionBase ap = Elemento as ActionBase;
-				ActionBase other_action_parser;
+				ActionBase other_action;
 				try
 				{
-					other_action_parser = EmailMachine.State.actions[
+					other_action = EmailMachine.State.actions[
 						EmailMachine.State.actions.IndexOf(ap) - 1];//Formula para calcular el indice anterior del elemento actual
 
-					if (other_action_parser == null) return;
+					if (other_action == null) return;
 				}
 				catch
 				{
 					return;
 				}
 
-				EmailMachine.State.SwapActions(ap, other_action_parser);
+				EmailMachine.State.SwapActions(ap, other_action);
 
 				this.Refresh();
 
@@ -1254,20 +1250,20 @@ namespace EmailAndParser.Main
 			else if (Elemento.GetType().BaseType == typeof(ActionBase))
 			{
 				ActionBase ap = Elemento as ActionBase;
-				ActionBase other_action_parser;
+				ActionBase other_action;
 				try
 				{
-					other_action_parser = EmailMachine.State.actions[
+					other_action = EmailMachine.State.actions[
 						EmailMachine.State.actions.IndexOf(ap) + 1];//Formula para calcular el indice siguiente del elemento actual
 
-					if (other_action_parser == null) return;
+					if (other_action == null) return;
 				}
 				catch
 				{
 					return;
 				}
 
-				EmailMachine.State.SwapActions(ap, other_action_parser);
+				EmailMachine.State.SwapActions(ap, other_action);
 
 				this.Refresh();
 
@@ -1333,7 +1329,7 @@ namespace EmailAndParser.Main
 						// State.email_sources.
 						es.DeleteEmailStorage();
 
-						bool removed = EmailMachine.State.email_sources.Remove(es);
+						EmailMachine.State.email_sources.Remove(es);
 					}
 					else
 						if (Elemento.GetType() == typeof(EmailFilter))
@@ -1347,12 +1343,12 @@ namespace EmailAndParser.Main
 
 							EmailSourceBase es = de_donde_salia as EmailSourceBase;
 
-							bool removed = es.email_filters.Remove(ef);
+							es.email_filters.Remove(ef);
 						}
 						else if (Elemento.GetType().BaseType == typeof(EmailParserBase))
 						{
 							EmailParserBase ep = Elemento as EmailParserBase;
-							bool removed = EmailMachine.State.email_parsers.Remove(ep);
+							EmailMachine.State.email_parsers.Remove(ep);
 						}
 						else if (Elemento.GetType().BaseType == typeof(ActionBase))
 						{
@@ -1398,27 +1394,27 @@ namespace EmailAndParser.Main
 		{
 			System.Drawing.Drawing2D.AdjustableArrowCap bigArrow = new System.Drawing.Drawing2D.AdjustableArrowCap(3, 3);
 
-			Pen orangeColored4pixelWidePenWithBigArrow = new Pen(Brushes.DarkGray);
-			orangeColored4pixelWidePenWithBigArrow.StartCap = System.Drawing.Drawing2D.LineCap.Round;
-			orangeColored4pixelWidePenWithBigArrow.CustomEndCap = bigArrow;
+			Pen forwardPen = new Pen(Brushes.DarkGray);
+			forwardPen.StartCap = System.Drawing.Drawing2D.LineCap.Round;
+			forwardPen.CustomEndCap = bigArrow;
 
 
-			Pen orangeColored4pixelWidePenWithBigArrow2 = new Pen(Brushes.LightGray);
-			orangeColored4pixelWidePenWithBigArrow2.StartCap = System.Drawing.Drawing2D.LineCap.Round;
-			orangeColored4pixelWidePenWithBigArrow2.CustomEndCap = bigArrow;
+			Pen backwardPen = new Pen(Brushes.LightGray);
+			backwardPen.StartCap = System.Drawing.Drawing2D.LineCap.Round;
+			backwardPen.CustomEndCap = bigArrow;
 			e.Graphics.SmoothingMode = SmoothingMode.HighQuality;
 
 			if (graphicsPaths_Backward == null || graphicsPaths_Forward == null) return;
 			foreach (GraphicsPath camino in graphicsPaths_Forward)
 			{
-				e.Graphics.DrawPath(orangeColored4pixelWidePenWithBigArrow, camino);
+				e.Graphics.DrawPath(forwardPen, camino);
 			}
 			foreach (GraphicsPath camino in graphicsPaths_Backward)
 			{
-				e.Graphics.DrawPath(orangeColored4pixelWidePenWithBigArrow2, camino);
+				e.Graphics.DrawPath(backwardPen, camino);
 			}
-			orangeColored4pixelWidePenWithBigArrow.Dispose();
-			orangeColored4pixelWidePenWithBigArrow2.Dispose();
+			forwardPen.Dispose();
+			backwardPen.Dispose();
 			bigArrow.Dispose();
 
 		}
@@ -1443,7 +1439,7 @@ namespace EmailAndParser.Main
 			{
 				EmailSourceBase es_original = Elemento as EmailSourceBase;
 				EmailSourceDialog esd = new EmailSourceDialog(es_original);
-				DialogResult dlg = esd.ShowDialog(this);
+				esd.ShowDialog(this);
 				if (esd.DialogResult == DialogResult.OK)
 				{
 					//el id de la fuente se mantiene
@@ -1467,7 +1463,7 @@ namespace EmailAndParser.Main
 				EmailMachine.EmailSources.EmailSourceBase source_filter_from = objeto_up as EmailMachine.EmailSources.EmailSourceBase;
 
 				EmailAndParser.EmailSources.EmailFilters.EmailFilterDialog efd = new EmailAndParser.EmailSources.EmailFilters.EmailFilterDialog(ef, source_filter_from);
-				DialogResult dlg = efd.ShowDialog(this);
+				efd.ShowDialog(this);
 				if (efd.DialogResult == DialogResult.OK)
 				{
 					// The edited filter replaces the original at its index in its source's filter
@@ -1480,13 +1476,13 @@ namespace EmailAndParser.Main
 			else if (Elemento.GetType().BaseType == typeof(EmailParserBase))
 			{
 				EmailParserBase epb_original = Elemento as EmailParserBase;
-				EmailParserDialog esd = new EmailParserDialog(epb_original);
-				DialogResult dlg = esd.ShowDialog(this);
-				if (esd.DialogResult == DialogResult.OK)
+				EmailParserDialog epd = new EmailParserDialog(epb_original);
+				epd.ShowDialog(this);
+				if (epd.DialogResult == DialogResult.OK)
 				{
 					int position = EmailMachine.State.email_parsers.IndexOf(epb_original);
 					EmailMachine.State.email_parsers.RemoveAt(position);
-					EmailMachine.State.email_parsers.Insert(position, esd.resulting_email_parser);
+					EmailMachine.State.email_parsers.Insert(position, epd.resulting_email_parser);
 				}
 			}
 			else if (Elemento.GetType().BaseType == typeof(ActionBase))
@@ -1494,7 +1490,7 @@ namespace EmailAndParser.Main
 				ActionBase ap_original = Elemento as ActionBase;
 
 				ActionDialog adlg = new ActionDialog(ap_original);
-				DialogResult dlg = adlg.ShowDialog(this);
+				adlg.ShowDialog(this);
 				if (adlg.DialogResult == DialogResult.OK)
 				{
 					int position = EmailMachine.State.actions.IndexOf(ap_original);
@@ -1531,16 +1527,16 @@ namespace EmailAndParser.Main
 
 			public class Enlace
 			{
-				public ListViewItem listview1;
-				public ListViewItem listview2;
-				public int de1;
-				public int de2;
+				public ListViewItem origen;
+				public ListViewItem destino;
+				public int id_origen;
+				public int id_destino;
 
 				public int Profundidad
 				{
 					// Depth is the distance in list rows, so filter and placeholder rows in
 					// between count too.
-					get { return Math.Abs(listview2.Index - listview1.Index); }
+					get { return Math.Abs(destino.Index - origen.Index); }
 				}
 			}
 		}
