@@ -25,7 +25,7 @@ namespace EmailAndParser.Main
         private ToolStripMenuItem clearToolStripMenuItem;
         private WebBrowser browser;
         private Button stick_to_bottom_button;
-        private Label clickshere;
+        private Label version_label;
 
         public int indentation = 0;
 
@@ -41,7 +41,7 @@ namespace EmailAndParser.Main
             intro = intro.Replace("@IMAGELOCATION", email_machine_icon.ToString());
             browser.DocumentText = intro;
 
-            clickshere.Text = "Version " + this.GetType().Assembly.GetName().Version.Major.ToString() + "." + this.GetType().Assembly.GetName().Version.Minor.ToString();
+            version_label.Text = "Version " + this.GetType().Assembly.GetName().Version.Major.ToString() + "." + this.GetType().Assembly.GetName().Version.Minor.ToString();
         }
 
         protected override void Dispose(bool disposing)
@@ -66,7 +66,7 @@ namespace EmailAndParser.Main
             this.clearToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.browser = new System.Windows.Forms.WebBrowser();
             this.stick_to_bottom_button = new System.Windows.Forms.Button();
-            this.clickshere = new System.Windows.Forms.Label();
+            this.version_label = new System.Windows.Forms.Label();
             this.contextMenuStrip1.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -132,24 +132,24 @@ namespace EmailAndParser.Main
             this.stick_to_bottom_button.UseVisualStyleBackColor = true;
             this.stick_to_bottom_button.Visible = false;
             // 
-            // clickshere
+            // version_label
             // 
-            this.clickshere.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.clickshere.AutoSize = true;
-            this.clickshere.BackColor = System.Drawing.Color.White;
-            this.clickshere.Font = new System.Drawing.Font("Microsoft Sans Serif", 7F);
-            this.clickshere.ForeColor = System.Drawing.Color.Gray;
-            this.clickshere.Location = new System.Drawing.Point(266, 339);
-            this.clickshere.Name = "clickshere";
-            this.clickshere.Size = new System.Drawing.Size(64, 13);
-            this.clickshere.TabIndex = 3;
-            this.clickshere.Text = "clickshere";
+            this.version_label.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.version_label.AutoSize = true;
+            this.version_label.BackColor = System.Drawing.Color.White;
+            this.version_label.Font = new System.Drawing.Font("Microsoft Sans Serif", 7F);
+            this.version_label.ForeColor = System.Drawing.Color.Gray;
+            this.version_label.Location = new System.Drawing.Point(266, 339);
+            this.version_label.Name = "version_label";
+            this.version_label.Size = new System.Drawing.Size(64, 13);
+            this.version_label.TabIndex = 3;
+            this.version_label.Text = "clickshere";
             // 
             // OutputPanel
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.Controls.Add(this.clickshere);
+            this.Controls.Add(this.version_label);
             this.Controls.Add(this.stick_to_bottom_button);
             this.Controls.Add(this.browser);
             this.Name = "OutputPanel";
@@ -165,15 +165,15 @@ namespace EmailAndParser.Main
             browser.DocumentText = EmailAndParser.Properties.Resources.blank;
 
             var div0 = browser.Document.CreateElement("<br>");
-            div0 = browser.Document.Body.AppendChild(div0);
+            browser.Document.Body.AppendChild(div0);
 
             var div1 = browser.Document.CreateElement("<br>");
             browser.Document.Body.AppendChild(div1);
 
             var div3 = browser.Document.CreateElement("<br>");
-            div3 = browser.Document.Body.AppendChild(div3);
+            browser.Document.Body.AppendChild(div3);
 
-            clickshere.Visible = false;
+            version_label.Visible = false;
             showing_welcome_message = false;
         }
 
@@ -188,7 +188,7 @@ namespace EmailAndParser.Main
             if (this.InvokeRequired)
             {
                 var d = new ShowMessageDelegate(ShowMessage);
-                object obj = browser.Invoke(d, message, message_type, table, email_to_show);
+                browser.Invoke(d, message, message_type, table, email_to_show);
                 return;
             }
 
@@ -199,14 +199,14 @@ namespace EmailAndParser.Main
 
                 if (message_type == MessageType.email_body)
                 {
-                    var div0 = browser.Document.Body.AppendChild(browser.Document.CreateElement("div"));
-                    var div2 = browser.Document.Body.AppendChild(browser.Document.CreateElement("div"));
-                    var div1 = browser.Document.Body.AppendChild(browser.Document.CreateElement("div"));
+                    browser.Document.Body.AppendChild(browser.Document.CreateElement("div"));
+                    browser.Document.Body.AppendChild(browser.Document.CreateElement("div"));
+                    browser.Document.Body.AppendChild(browser.Document.CreateElement("div"));
 
                     var doing_work_element = browser.Document.CreateElement("div");
                     doing_work_element.Style = "font-size:26px;";
 
-                    var reference = browser.Document.Body.AppendChild(doing_work_element);
+                    browser.Document.Body.AppendChild(doing_work_element);
                 }
 
                 if ((DateTime.Now.Subtract(last_time_displayed) < new TimeSpan(0, 0, 10)))
@@ -221,12 +221,12 @@ namespace EmailAndParser.Main
                         string time = string.Format("{0:h:mm:ss tt}", DateTime.Now);
 
                         var div1 = newMessageElement(time, "");
-                        var reference = browser.Document.Body.AppendChild(div1);
+                        browser.Document.Body.AppendChild(div1);
                     }
 
-                    string combobox_name = string.Format("{0:h:mm:ss}", DateTime.Now);
+                    string time_stamp = string.Format("{0:h:mm:ss}", DateTime.Now);
 
-                    var new_message_element = newMessageElement(combobox_name, text: message, message_type: message_type, table: table, email_to_show: email_to_show);
+                    var new_message_element = newMessageElement(time_stamp, text: message, message_type: message_type, table: table, email_to_show: email_to_show);
                     browser.Document.Body.AppendChild(new_message_element);
 
                     last_time_displayed = DateTime.Now;
@@ -253,9 +253,9 @@ namespace EmailAndParser.Main
             whole_wrapper.Style = "padding: 4px 8px 4px 8px";
             time_data_cell.Style = "padding-right: 5px; white-space: nowrap; vertical-align: top;width:72px;max-width:72px;min-width:72px;";
 
-            var time_cell = time_row.AppendChild(time_data_cell);
-            var text_cell = time_row.AppendChild(message_cell);
-            var time_row_element = time_table.AppendChild(time_row);
+            time_row.AppendChild(time_data_cell);
+            time_row.AppendChild(message_cell);
+            time_table.AppendChild(time_row);
 
             time_data_cell.InnerHtml = time;
 
@@ -264,7 +264,7 @@ namespace EmailAndParser.Main
                 message_cell.InnerHtml = "<br>" + WebUtility.HtmlEncode(text);
                 message_cell.Style = "text-align:left; font-weight:normal; " + table_style;
 
-                var el = whole_wrapper.AppendChild(time_table);
+                whole_wrapper.AppendChild(time_table);
             }
             else if(message_type == MessageType.email_x_of_y)
             { 
@@ -284,7 +284,7 @@ namespace EmailAndParser.Main
                     message_cell.InnerHtml += GetEmailAttributes(email_to_show);
                     message_cell.Style = table_style;
 
-                    var el = whole_wrapper.AppendChild(time_table);
+                    whole_wrapper.AppendChild(time_table);
                 }
             }
             else if (message_type == MessageType.table_extracted_fields)
@@ -292,10 +292,10 @@ namespace EmailAndParser.Main
                 if (table != null)
                 {
                     var tab = RenderTable(table);
-                    var other_el = message_cell.AppendChild(tab);
+                    message_cell.AppendChild(tab);
 
                     message_cell.Style = table_style;
-                    var el = whole_wrapper.AppendChild(time_table);
+                    whole_wrapper.AppendChild(time_table);
                 }
             }
             else if(message_type == MessageType.start_and_finished)
@@ -303,14 +303,14 @@ namespace EmailAndParser.Main
                 message_cell.InnerHtml = "<br>" + WebUtility.HtmlEncode(text);
                 message_cell.Style = "text-align:left; font-weight:normal; " + table_style;
 
-                var el = whole_wrapper.AppendChild(time_table);
+                whole_wrapper.AppendChild(time_table);
             }
             else  // info
             {
                 message_cell.InnerHtml = WebUtility.HtmlEncode(text);
                 message_cell.Style = table_style;
 
-                var e2 = whole_wrapper.AppendChild(time_table);
+                whole_wrapper.AppendChild(time_table);
             }
 
             return whole_wrapper;
@@ -319,10 +319,10 @@ namespace EmailAndParser.Main
 
         public HtmlElement RenderTable(NameValueCollection table)
         {
-            var table2 = browser.Document.CreateElement("div");
-            var tbody = browser.Document.CreateElement("table");
+            var wrapper = browser.Document.CreateElement("div");
+            var table_element = browser.Document.CreateElement("table");
 
-            table2.Style = "line-height:1.2; text-overflow: ellipsis; white-space: nowrap; overflow: hidden; padding-left: 2px; width: 360px; max-width: 360px;";
+            wrapper.Style = "line-height:1.2; text-overflow: ellipsis; white-space: nowrap; overflow: hidden; padding-left: 2px; width: 360px; max-width: 360px;";
 
             var tr = browser.Document.CreateElement("tr");
             var td1 = browser.Document.CreateElement("td");
@@ -334,10 +334,10 @@ namespace EmailAndParser.Main
             td1.InnerHtml = "<b>Name";
             td2.InnerHtml = "<b>Value";
 
-            var t1 = tr.AppendChild(td1);
-            var t2 = tr.AppendChild(td2);
+            tr.AppendChild(td1);
+            tr.AppendChild(td2);
 
-            var row = tbody.AppendChild(tr);
+            table_element.AppendChild(tr);
 
             foreach (string key in table)
             {
@@ -363,16 +363,16 @@ namespace EmailAndParser.Main
 
                     td2_2.InnerHtml = WebUtility.HtmlEncode(next);
 
-                    var t1_2 = tr2.AppendChild(td1_2);
-                    var t2_2 = tr2.AppendChild(td2_2);
+                    tr2.AppendChild(td1_2);
+                    tr2.AppendChild(td2_2);
 
-                    tbody.AppendChild(tr2);
+                    table_element.AppendChild(tr2);
                 }
             }
 
-            var el = table2.AppendChild(tbody);
+            wrapper.AppendChild(table_element);
 
-            return table2;
+            return wrapper;
         }
 
         string GetEmailAttributes(Email email_to_show)
