@@ -297,7 +297,7 @@ namespace EmailAndParser.Actions
 
             TestActionDialog dialog = new TestActionDialog(action, available_fields);
             // The test dialog's result is not used. Testing never changes what OK will save.
-            DialogResult dialog_result  = dialog.ShowDialog(this);
+            dialog.ShowDialog(this);
             dialog.Dispose();
         }
 

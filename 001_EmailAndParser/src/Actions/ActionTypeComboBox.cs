@@ -40,78 +40,78 @@ namespace EmailAndParser.Actions
             EmailAndParser.Main.IconComboBox.IconComboBoxItem newItem1 = new EmailAndParser.Main.IconComboBox.IconComboBoxItem();
             newItem1.text = "TXT to XLSX";
             newItem1.icon_16x16 = imageList1.Images["excel.png"];
-            iconComboBox1.Items.Add((object)newItem1);
+            iconComboBox1.Items.Add(newItem1);
 
             EmailAndParser.Main.IconComboBox.IconComboBoxItem newItem2 = new EmailAndParser.Main.IconComboBox.IconComboBoxItem();
             newItem2.text = "MS SQL";
             newItem2.icon_16x16 = imageList1.Images["database.png"];
-            iconComboBox1.Items.Add((object)newItem2);
+            iconComboBox1.Items.Add(newItem2);
 
             EmailAndParser.Main.IconComboBox.IconComboBoxItem newItem3 = new EmailAndParser.Main.IconComboBox.IconComboBoxItem();
             // The database entries share one icon and differ only by text.
             newItem3.text = "MySQL";
             newItem3.icon_16x16 = imageList1.Images["database.png"];
-            iconComboBox1.Items.Add((object)newItem3);
+            iconComboBox1.Items.Add(newItem3);
 
             EmailAndParser.Main.IconComboBox.IconComboBoxItem newItem4 = new EmailAndParser.Main.IconComboBox.IconComboBoxItem();
             newItem4.text = "ODBC";
             newItem4.icon_16x16 = imageList1.Images["database.png"];
-            iconComboBox1.Items.Add((object)newItem4);
+            iconComboBox1.Items.Add(newItem4);
 
             EmailAndParser.Main.IconComboBox.IconComboBoxItem newItem5 = new EmailAndParser.Main.IconComboBox.IconComboBoxItem();
             newItem5.text = "TXT";
             newItem5.icon_16x16 = imageList1.Images["text.png"];
-            iconComboBox1.Items.Add((object)newItem5);
+            iconComboBox1.Items.Add(newItem5);
 
             EmailAndParser.Main.IconComboBox.IconComboBoxItem newItem6 = new EmailAndParser.Main.IconComboBox.IconComboBoxItem();
             newItem6.text = "Send Email";
             newItem6.icon_16x16 = imageList1.Images["Email_add.png"];
-            iconComboBox1.Items.Add((object)newItem6);
+            iconComboBox1.Items.Add(newItem6);
 
             EmailAndParser.Main.IconComboBox.IconComboBoxItem newItem7 = new EmailAndParser.Main.IconComboBox.IconComboBoxItem();
             newItem7.text = "Delete Email";
             newItem7.icon_16x16 = imageList1.Images["email_delete.png"];
-            iconComboBox1.Items.Add((object)newItem7);
+            iconComboBox1.Items.Add(newItem7);
 
             EmailAndParser.Main.IconComboBox.IconComboBoxItem newItem8 = new EmailAndParser.Main.IconComboBox.IconComboBoxItem();
             newItem8.text = "Forward";
             newItem8.icon_16x16 = imageList1.Images["email_forward.png"];
-            iconComboBox1.Items.Add((object)newItem8);
+            iconComboBox1.Items.Add(newItem8);
 
             EmailAndParser.Main.IconComboBox.IconComboBoxItem newItem9 = new EmailAndParser.Main.IconComboBox.IconComboBoxItem();
             newItem9.text = "Save Attachments";
             newItem9.icon_16x16 = imageList1.Images["email_attach.png"];
-            iconComboBox1.Items.Add((object)newItem9);
+            iconComboBox1.Items.Add(newItem9);
 
             EmailAndParser.Main.IconComboBox.IconComboBoxItem newItem10 = new EmailAndParser.Main.IconComboBox.IconComboBoxItem();
             newItem10.text = "Save Email";
             newItem10.icon_16x16 = imageList1.Images["email.png"];
-            iconComboBox1.Items.Add((object)newItem10);
+            iconComboBox1.Items.Add(newItem10);
 
             EmailAndParser.Main.IconComboBox.IconComboBoxItem newItem11 = new EmailAndParser.Main.IconComboBox.IconComboBoxItem();
             newItem11.text = "Save All";
             newItem11.icon_16x16 = imageList1.Images["save_all.png"];
-            iconComboBox1.Items.Add((object)newItem11);
+            iconComboBox1.Items.Add(newItem11);
 
             EmailAndParser.Main.IconComboBox.IconComboBoxItem newItem12 = new EmailAndParser.Main.IconComboBox.IconComboBoxItem();
             newItem12.text = "Queue";
             newItem12.icon_16x16 = imageList1.Images["queue.png"];
-            iconComboBox1.Items.Add((object)newItem12);
+            iconComboBox1.Items.Add(newItem12);
 
             EmailAndParser.Main.IconComboBox.IconComboBoxItem newItem13 = new EmailAndParser.Main.IconComboBox.IconComboBoxItem();
             newItem13.text = "Run Program";
             newItem13.icon_16x16 = imageList1.Images["run_program.png"];
-            iconComboBox1.Items.Add((object)newItem13);
+            iconComboBox1.Items.Add(newItem13);
 
             EmailAndParser.Main.IconComboBox.IconComboBoxItem newItem14 = new EmailAndParser.Main.IconComboBox.IconComboBoxItem();
             newItem14.text = "Shell Command";
             newItem14.icon_16x16 = imageList1.Images["shell.png"];
-            iconComboBox1.Items.Add((object)newItem14);
+            iconComboBox1.Items.Add(newItem14);
 
             EmailAndParser.Main.IconComboBox.IconComboBoxItem newItem15 = new EmailAndParser.Main.IconComboBox.IconComboBoxItem();
             newItem15.text = "Script";
             newItem15.icon_16x16 = imageList1.Images["script.png"];
-            iconComboBox1.Items.Add((object)newItem15);
+            iconComboBox1.Items.Add(newItem15);
         }
         #endregion
 

@@ -27,7 +27,7 @@ namespace EmailAndParser.Actions
 			this.tbSaveHerePath = new System.Windows.Forms.TextBox();
 			this.btnSaveAttachmentsBrowse = new System.Windows.Forms.Button();
 			this.label_save_here = new System.Windows.Forms.Label();
-			this.tbOverwriteNewer = new System.Windows.Forms.CheckBox();
+			this.cbSaveOnlyMatchingAttachments = new System.Windows.Forms.CheckBox();
 			this.tbAttachmentNameMustMatch = new System.Windows.Forms.TextBox();
 			this.link_delay_details_WhenSearchSucceeds = new System.Windows.Forms.LinkLabel();
 			this.groupBoxFilter = new System.Windows.Forms.GroupBox();
@@ -71,16 +71,16 @@ namespace EmailAndParser.Actions
 			this.label_save_here.TabIndex = 90;
 			this.label_save_here.Text = "Save attachments to folder";
 			// 
-			// tbOverwriteNewer
+			// cbSaveOnlyMatchingAttachments
 			// 
-			this.tbOverwriteNewer.AutoSize = true;
-			this.tbOverwriteNewer.Location = new System.Drawing.Point(6, 31);
-			this.tbOverwriteNewer.Name = "tbOverwriteNewer";
-			this.tbOverwriteNewer.Size = new System.Drawing.Size(337, 17);
-			this.tbOverwriteNewer.TabIndex = 91;
-			this.tbOverwriteNewer.Text = "Save only attachments whose name matches this wildcard";
-			this.tbOverwriteNewer.UseVisualStyleBackColor = true;
-			this.tbOverwriteNewer.CheckedChanged += new System.EventHandler(this.tbAttachment_CheckedChanged);
+			this.cbSaveOnlyMatchingAttachments.AutoSize = true;
+			this.cbSaveOnlyMatchingAttachments.Location = new System.Drawing.Point(6, 31);
+			this.cbSaveOnlyMatchingAttachments.Name = "cbSaveOnlyMatchingAttachments";
+			this.cbSaveOnlyMatchingAttachments.Size = new System.Drawing.Size(337, 17);
+			this.cbSaveOnlyMatchingAttachments.TabIndex = 91;
+			this.cbSaveOnlyMatchingAttachments.Text = "Save only attachments whose name matches this wildcard";
+			this.cbSaveOnlyMatchingAttachments.UseVisualStyleBackColor = true;
+			this.cbSaveOnlyMatchingAttachments.CheckedChanged += new System.EventHandler(this.cbSaveOnlyMatchingAttachments_CheckedChanged);
 			// 
 			// tbAttachmentNameMustMatch
 			// 
@@ -103,7 +103,7 @@ namespace EmailAndParser.Actions
 			// groupBoxFilter
 			// 
 			this.groupBoxFilter.Controls.Add(this.pictureBoxFilter);
-			this.groupBoxFilter.Controls.Add(this.tbOverwriteNewer);
+			this.groupBoxFilter.Controls.Add(this.cbSaveOnlyMatchingAttachments);
 			this.groupBoxFilter.Controls.Add(this.tbAttachmentNameMustMatch);
 			this.groupBoxFilter.Controls.Add(this.btnSaveAttachmentsBrowse2);
 			this.groupBoxFilter.Controls.Add(this.label_save_here2);
@@ -215,7 +215,7 @@ namespace EmailAndParser.Actions
 		private System.Windows.Forms.Button btnSaveAttachmentsBrowse;
 		private System.Windows.Forms.Label label_save_here;
 		private AvailableFieldsList available_fields;
-		private System.Windows.Forms.CheckBox tbOverwriteNewer;
+		private System.Windows.Forms.CheckBox cbSaveOnlyMatchingAttachments;
 		private System.Windows.Forms.TextBox tbAttachmentNameMustMatch;
 		private System.Windows.Forms.LinkLabel link_delay_details_WhenSearchSucceeds;
 		private System.Windows.Forms.GroupBox groupBoxFilter;

@@ -21,12 +21,12 @@ namespace EmailAndParser.Actions
 			}
 			
 			tbSaveHerePath.Text = action_to_be_loaded.save_email_attachments_to;
-			tbOverwriteNewer.Checked = action_to_be_loaded.save_only_attachments_with_the_following_wildcard;
+			cbSaveOnlyMatchingAttachments.Checked = action_to_be_loaded.save_only_attachments_with_the_following_wildcard;
 			tbAttachmentNameMustMatch.Text = action_to_be_loaded.attachment_filter;
 			
 			// CheckedChanged fires only when the value actually changes, so the handler is called
 			// directly to bring the wildcard box's Enabled state in line with the loaded value.
-			tbAttachment_CheckedChanged(null, null);
+			cbSaveOnlyMatchingAttachments_CheckedChanged(null, null);
 		}// end public void LoadAction( ActionAttachmentSaver action_to_be_loaded)
 		
 		public ActionAttachmentSaver SaveAction()
@@ -34,7 +34,7 @@ namespace EmailAndParser.Actions
 			ActionAttachmentSaver action_attachemnt_saver = new ActionAttachmentSaver();
 			
 			action_attachemnt_saver.save_email_attachments_to = tbSaveHerePath.Text;
-			action_attachemnt_saver.save_only_attachments_with_the_following_wildcard = tbOverwriteNewer.Checked;
+			action_attachemnt_saver.save_only_attachments_with_the_following_wildcard = cbSaveOnlyMatchingAttachments.Checked;
 			// The filter text is saved even when the checkbox is off, so it survives unticking.
 			action_attachemnt_saver.attachment_filter = tbAttachmentNameMustMatch.Text;
 			
@@ -74,11 +74,11 @@ namespace EmailAndParser.Actions
 			}// end if(folderBrowserDialog1.ShowDialog() == DialogResult.OK)
 		}// end void btnSaveAttachmentsBrowse_Click(object sender, EventArgs e)
 		
-		void tbAttachment_CheckedChanged(object sender, EventArgs e)
+		void cbSaveOnlyMatchingAttachments_CheckedChanged(object sender, EventArgs e)
 		{
 			// The wildcard box can be edited only while the checkbox is ticked; disabling it keeps
 			// its text.
-			tbAttachmentNameMustMatch.Enabled = tbOverwriteNewer.Checked;
+			tbAttachmentNameMustMatch.Enabled = cbSaveOnlyMatchingAttachments.Checked;
 		}
 		
 

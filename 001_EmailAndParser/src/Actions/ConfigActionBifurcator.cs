@@ -10,7 +10,7 @@ namespace EmailAndParser.Actions
 {
 	public class ConfigActionBifurcator : UserControl
 	{
-		private TextBox to_address;
+		private TextBox activefield;
 		private IContainer components = null;
 		private AvailableFieldsList availableFieldsList1;
 		private LinkLabel linkLabel1;
@@ -26,7 +26,7 @@ namespace EmailAndParser.Actions
 			InitializeComponent();
 
 			//select the right side by default
-			to_address = txt_right_side;
+			activefield = txt_right_side;
 		}
 
 		public void LoadAction(ActionBifurcator action_to_be_loaded)
@@ -129,40 +129,40 @@ namespace EmailAndParser.Actions
 		/// <param name="field_name">name of the field, inserted as {{name}}</param>
 		public void AddFieldValue_callback(string field_name)
 		{
-			if (to_address == null)
+			if (activefield == null)
 				return;
 
 			//build a string out of the name
 			string field_to_be_added = "{{" + field_name + "}}";
 
 			//insert this 
-			string current_text = to_address.Text;
+			string current_text = activefield.Text;
 
 			//make sure we dont insert out of bounds
-			if (to_address.SelectionStart < 0)
+			if (activefield.SelectionStart < 0)
 				return;
 
-			if (to_address.SelectionStart > current_text.Length)
+			if (activefield.SelectionStart > current_text.Length)
 				return;
 
 			// Setting Text puts the caret back at the start, so several inserts in a row stack at
 			// the front, e.g. "ab" with the caret at 1 and field X gives "a{{X}}b".
-			string new_text = current_text.Insert(to_address.SelectionStart, field_to_be_added);
-			to_address.Text = new_text;
+			string new_text = current_text.Insert(activefield.SelectionStart, field_to_be_added);
+			activefield.Text = new_text;
 		}
 
 		private void txt_left_side_Leave(object sender, EventArgs e)
 		{
 			//use the textbox where the cursor is located
 			if (sender.GetType() == typeof(TextBox))
-				{ to_address = sender as TextBox; }
+				{ activefield = sender as TextBox; }
 		}
 
 		private void txt_right_side_Leave(object sender, EventArgs e)
 		{
 			//use the textbox where the cursor is located
 			if (sender.GetType() == typeof(TextBox))
-				{ to_address = sender as TextBox; }
+				{ activefield = sender as TextBox; }
 		}
 
 		private void linkLabel1_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)

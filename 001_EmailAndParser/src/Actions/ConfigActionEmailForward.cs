@@ -391,18 +391,18 @@ namespace EmailAndParser.Actions
             if (activefield == null)
                 return;
             // For example, "to" becomes "{{to}}".
-            string str = "{{" + field_name + "}}";
+            string field_place_holder = "{{" + field_name + "}}";
 
-            string message = activefield.Text;
+            string current_text = activefield.Text;
 
             if (activefield.SelectionStart >= 0)
             {
-                if (activefield.SelectionStart <= message.Length)
+                if (activefield.SelectionStart <= current_text.Length)
                 {
                     // Inserted at the caret; any selected text is kept and the placeholder goes
                     // before it.
-                    string newmessage = message.Insert(activefield.SelectionStart, str);
-                    activefield.Text = newmessage;
+                    string new_text = current_text.Insert(activefield.SelectionStart, field_place_holder);
+                    activefield.Text = new_text;
                 }
             }
         }

@@ -16,16 +16,16 @@ namespace EmailAndParser.Actions
 			// Field "subject" inserts "{{subject}}" at the caret.
 			string field_place_holder = "{{" + field_name + "}}";
 			
-			string txt = shell_to_execute.Text;
+			string current_text = shell_to_execute.Text;
 			
 			if (shell_to_execute.SelectionStart >= 0)
 			{
 				// String.Insert throws for an index outside 0..Length, so the caret position is
 				// checked at both ends before inserting.
-				if (shell_to_execute.SelectionStart <= txt.Length)
+				if (shell_to_execute.SelectionStart <= current_text.Length)
 				{
-					string s = txt.Insert(shell_to_execute.SelectionStart, field_place_holder);
-					shell_to_execute.Text = s;
+					string new_text = current_text.Insert(shell_to_execute.SelectionStart, field_place_holder);
+					shell_to_execute.Text = new_text;
 				}
 			}// end if (shell_to_execute.SelectionStart >= 0)
 		}// end public void AddFieldValue_callback(string field_name)

@@ -29,19 +29,19 @@ namespace EmailAndParser.Actions
 
         private void btnBrowseTXT_Click(object sender, EventArgs e)
         {
-            SaveFileDialog openFileDialog1 = new SaveFileDialog();
-            openFileDialog1.Filter = "TXT file(*.txt)|*.txt";
-            openFileDialog1.FilterIndex = 1;
-            openFileDialog1.RestoreDirectory = true;
+            SaveFileDialog saveFileDialog1 = new SaveFileDialog();
+            saveFileDialog1.Filter = "TXT file(*.txt)|*.txt";
+            saveFileDialog1.FilterIndex = 1;
+            saveFileDialog1.RestoreDirectory = true;
             // A file that does not exist yet can be picked, and no overwrite prompt appears
             // because the action appends to the file.
-            openFileDialog1.CheckFileExists = false;
-            openFileDialog1.OverwritePrompt = false;
-            openFileDialog1.Title = "Select TXT file";
+            saveFileDialog1.CheckFileExists = false;
+            saveFileDialog1.OverwritePrompt = false;
+            saveFileDialog1.Title = "Select TXT file";
 
-            if (openFileDialog1.ShowDialog() == DialogResult.OK)
+            if (saveFileDialog1.ShowDialog() == DialogResult.OK)
             {
-                textTXTfilePath.Text = openFileDialog1.FileName;
+                textTXTfilePath.Text = saveFileDialog1.FileName;
             }
         }
 

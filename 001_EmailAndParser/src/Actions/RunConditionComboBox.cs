@@ -27,43 +27,43 @@ namespace EmailAndParser.Actions
             // Each item's value is the key the property below uses in both directions, so values 1
             // to 7 here, the getter's cases and the setter's assignments must stay in step.
             item.value = 1;
-            int always_index = combo_box.Items.Add(item);
+            combo_box.Items.Add(item);
 
             item = new IconComboBox.IconComboBoxItem();
             item.text = "When this email source or filter gives emails";
             item.icon_16x16 = image_list.Images["flag_green.png"];
             item.value = 2;
-            int ifnotruned_index = combo_box.Items.Add(item);
+            combo_box.Items.Add(item);
 
             item = new IconComboBox.IconComboBoxItem();
             item.text = "After this action runs successfully";
             item.icon_16x16 = image_list.Images["thumb_up.png"];
             item.value = 3;
-            int ifpreviousaas_index = combo_box.Items.Add(item);
+            combo_box.Items.Add(item);
 
             item = new IconComboBox.IconComboBoxItem();
             item.text = "After this action fails";
             item.icon_16x16 = image_list.Images["thumb_up.png"];
             item.value = 4;
-            int ifpreviousauaas_index = combo_box.Items.Add(item);
+            combo_box.Items.Add(item);
 
             item = new IconComboBox.IconComboBoxItem();
             item.text = "When called by this script action";
             item.icon_16x16 = image_list.Images["thumb_up.png"];
             item.value = 5;
-            int ifcurrentemamaaia_index = combo_box.Items.Add(item);
+            combo_box.Items.Add(item);
 
             item = new IconComboBox.IconComboBoxItem();
             item.text = "Before any email is processed";
             item.icon_16x16 = image_list.Images["flag_red.png"];
             item.value = 6;
-            int ifcurrentemadnmmpaaia_index = combo_box.Items.Add(item);
+            combo_box.Items.Add(item);
 
             item = new IconComboBox.IconComboBoxItem();
             item.text = "After all emails are processed";
             item.icon_16x16 = image_list.Images["flag_red.png"];
             item.value = 7;
-            int never_index = combo_box.Items.Add(item);
+            combo_box.Items.Add(item);
         }
 
         public delegate void SelectionChangedHandler();
