@@ -78,19 +78,19 @@ namespace EmailAndParser.EmailParsers
             {
 				labelAddFirstFieldExpression.Visible = true;
             }
-			foreach (EmailParserExpMatch.FieldExpression field_express_load in email_parser_to_load.field_expressions)
+			foreach (EmailParserExpMatch.FieldExpression field_expression in email_parser_to_load.field_expressions)
 			{
 				DataGridViewRow row = new DataGridViewRow();
                 DataGridViewCell cell_field_name = new DataGridViewTextBoxCell();
                 DataGridViewCell cell_field_expression = new DataGridViewTextBoxCell();
                 row.Cells.Add(cell_field_name);
                 row.Cells.Add(cell_field_expression);
-                row.Cells[0].Value = field_express_load.field_name;
+                row.Cells[0].Value = field_expression.field_name;
                 // The row stores the model object, so Save hands back the same instances that were
                 // loaded or made by the dialog.
-                row.Cells[1].Value = field_express_load;
+                row.Cells[1].Value = field_expression;
                 row.ContextMenuStrip = this.contextMenuStrip1;
-                int rowNumber = this.dataGridView_field_and_rule_mapping.Rows.Add(row);
+                this.dataGridView_field_and_rule_mapping.Rows.Add(row);
 			}
 			
 			this.dataGridView_field_and_rule_mapping.Columns[0].DefaultCellStyle.WrapMode = DataGridViewTriState.True;
@@ -109,7 +109,7 @@ namespace EmailAndParser.EmailParsers
 			
 			// Passing null opens the dialog with no starting rule.
 			RuleDialogExpMatch dialog = new RuleDialogExpMatch(null, existing_field_names);
-			DialogResult dialog_result =  dialog.ShowDialog();
+			dialog.ShowDialog();
 			
 			// On anything but OK the grid is left unchanged.
 			if ( dialog.DialogResult == DialogResult.OK )
@@ -118,12 +118,12 @@ namespace EmailAndParser.EmailParsers
 			    DataGridViewRow row = new DataGridViewRow();
                 DataGridViewCell cell_field_name = new DataGridViewTextBoxCell();
                 DataGridViewCell cell_field_expression = new DataGridViewTextBoxCell();
-                int cell_0_index = row.Cells.Add(cell_field_name);
-                int cell_1_index = row.Cells.Add(cell_field_expression);
+                row.Cells.Add(cell_field_name);
+                row.Cells.Add(cell_field_expression);
                 row.Cells[0].Value = dialog.resulting_field_rule.field_name;
                 row.Cells[1].Value = dialog.resulting_field_rule;
                 row.ContextMenuStrip = this.contextMenuStrip1;
-                int rowNumber = this.dataGridView_field_and_rule_mapping.Rows.Add(row);
+                this.dataGridView_field_and_rule_mapping.Rows.Add(row);
 
                 labelAddFirstFieldExpression.Visible = false;
 			}
@@ -161,7 +161,7 @@ namespace EmailAndParser.EmailParsers
 			RuleDialogExpMatch dialog = new RuleDialogExpMatch(existing_mapping, existing_field_names);
 			
 			
-			DialogResult dialog_result =   dialog.ShowDialog();
+			dialog.ShowDialog();
 			
 			if (dialog.DialogResult == DialogResult.OK)
 			{

@@ -56,7 +56,7 @@ namespace EmailAndParser.EmailParsers
 			// Iteramos sobre la lista de reglas, para asignarselas al parser
 			foreach (DataGridViewRow fila in DataGridView1.Rows)
 			{
-				var cell_with_rule = fila.Cells[this.Column2.Name] as DataGridViewCell;
+				var cell_with_rule = fila.Cells[this.Column2.Name];
 				// Column 2 holds the FieldRule object itself, not text. The grid shows its string
 				// form, and Save reads it back from here, so every row must keep a FieldRule in
 				// this cell.
@@ -128,21 +128,21 @@ namespace EmailAndParser.EmailParsers
 			RuleDialogSimple mi_dialogo_activa = new RuleDialogSimple(null, allfieldnames);
 
 			// si tenemos ok, añadimos el item
-			DialogResult result = mi_dialogo_activa.ShowDialog();
+			mi_dialogo_activa.ShowDialog();
 
 			if (mi_dialogo_activa.DialogResult == DialogResult.OK)
 			{
 				DataGridViewRow added_row = new DataGridViewRow();
 				DataGridViewTextBoxCell added_cell_0 = new DataGridViewTextBoxCell();
 				DataGridViewTextBoxCell added_cell_1 = new DataGridViewTextBoxCell();
-				int add_index_0 = added_row.Cells.Add(added_cell_0);
-				int add_index_1 = added_row.Cells.Add(added_cell_1);
+				added_row.Cells.Add(added_cell_0);
+				added_row.Cells.Add(added_cell_1);
 
 				added_row.Cells[0].Value = mi_dialogo_activa.resulting_field_rule.field_name;
 				added_row.Cells[1].Value = mi_dialogo_activa.resulting_field_rule;
 				added_row.ContextMenuStrip = contextMenuStrip1;
 
-				int index_added_row = DataGridView1.Rows.Add(added_row);
+				DataGridView1.Rows.Add(added_row);
 				lbl_mensaje_inicial.Visible = false;
 			}
 			mi_dialogo_activa.Dispose();
@@ -180,7 +180,7 @@ namespace EmailAndParser.EmailParsers
 
 			// recogemos el valor nuevo
 			RuleDialogSimple mi_dialogo_activa = new RuleDialogSimple(field_rule, allfieldnames);
-			DialogResult result = mi_dialogo_activa.ShowDialog();
+			mi_dialogo_activa.ShowDialog();
 
 
 			// si tenemos ok, actualizamos fila 
@@ -193,7 +193,7 @@ namespace EmailAndParser.EmailParsers
 				DataGridViewTextBoxCell added_cell_0 = new DataGridViewTextBoxCell();
 				DataGridViewTextBoxCell added_cell_1 = new DataGridViewTextBoxCell();
 				added_row.Cells.Add(added_cell_0);
-				int add_index_1 = added_row.Cells.Add(added_cell_1);
+				added_row.Cells.Add(added_cell_1);
 
 				added_row.Cells[0].Value = mi_dialogo_activa.resulting_field_rule.field_name;
 				added_row.Cells[1].Value = mi_dialogo_activa.resulting_field_rule;

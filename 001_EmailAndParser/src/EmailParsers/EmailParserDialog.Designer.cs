@@ -27,7 +27,7 @@ namespace EmailAndParser.EmailParsers
             this.expMatchEmailParserConfig1 = new ConfigExpMatchParser();
             this.scriptEmailParserConfig1 = new ConfigScriptParser();
             this.label2 = new System.Windows.Forms.Label();
-            this.label1 = new System.Windows.Forms.PictureBox();
+            this.pictureBoxArrow = new System.Windows.Forms.PictureBox();
             this.iconComboBox1 = new EmailAndParser.Main.IconComboBox();
             this.labelParserType = new System.Windows.Forms.Label();
             this.pictureBoxParserType = new System.Windows.Forms.PictureBox();
@@ -46,7 +46,7 @@ namespace EmailAndParser.EmailParsers
             ((System.ComponentModel.ISupportInitialize)(this.pictureBoxHeader)).BeginInit();
             this.tabControl1.SuspendLayout();
             this.tabPageParser.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.label1)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pictureBoxArrow)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBoxParserType)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBoxName)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBoxFrame)).BeginInit();
@@ -111,7 +111,7 @@ namespace EmailAndParser.EmailParsers
             this.tabPageParser.Controls.Add(this.expMatchEmailParserConfig1);
             this.tabPageParser.Controls.Add(this.scriptEmailParserConfig1);
             this.tabPageParser.Controls.Add(this.label2);
-            this.tabPageParser.Controls.Add(this.label1);
+            this.tabPageParser.Controls.Add(this.pictureBoxArrow);
             this.tabPageParser.Controls.Add(this.iconComboBox1);
             this.tabPageParser.Controls.Add(this.labelParserType);
             this.tabPageParser.Controls.Add(this.pictureBoxParserType);
@@ -167,14 +167,14 @@ namespace EmailAndParser.EmailParsers
             this.label2.TabIndex = 47;
             this.label2.Text = "Choose a parser type above";
             // 
-            // label1
+            // pictureBoxArrow
             // 
-            this.label1.Image = global::EmailAndParser.Properties.Resources.arrow;
-            this.label1.Location = new System.Drawing.Point(241, 214);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(27, 23);
-            this.label1.TabIndex = 48;
-            this.label1.TabStop = false;
+            this.pictureBoxArrow.Image = global::EmailAndParser.Properties.Resources.arrow;
+            this.pictureBoxArrow.Location = new System.Drawing.Point(241, 214);
+            this.pictureBoxArrow.Name = "pictureBoxArrow";
+            this.pictureBoxArrow.Size = new System.Drawing.Size(27, 23);
+            this.pictureBoxArrow.TabIndex = 48;
+            this.pictureBoxArrow.TabStop = false;
             // 
             // iconComboBox1
             // 
@@ -350,7 +350,7 @@ namespace EmailAndParser.EmailParsers
             this.tabControl1.ResumeLayout(false);
             this.tabPageParser.ResumeLayout(false);
             this.tabPageParser.PerformLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.label1)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pictureBoxArrow)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBoxParserType)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBoxName)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBoxFrame)).EndInit();
@@ -379,7 +379,7 @@ namespace EmailAndParser.EmailParsers
         private EmailAndParser.Main.IconComboBox iconComboBox1;
         private System.Windows.Forms.ImageList imageList1;
         private EmailAndParser.Main.EmailEditor emailEditor1;
-        private System.Windows.Forms.PictureBox label1;
+        private System.Windows.Forms.PictureBox pictureBoxArrow;
         private System.Windows.Forms.Label label2;
         private System.Windows.Forms.PictureBox pictureBoxFrame;
         private ConfigSimpleParser simpleEmailParserConfig1;

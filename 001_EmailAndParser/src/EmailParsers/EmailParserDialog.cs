@@ -38,12 +38,12 @@ namespace EmailAndParser.EmailParsers
         {
             foreach (EmailSourceBase current_email_source in State.email_sources)
             {
-                var icbi = new EmailAndParser.Main.IconComboBox.IconComboBoxItem();
-                icbi.text = "Email account: " + current_email_source.email_address;
-                icbi.icon_16x16 = this.imageList1.Images[0];
-                icbi.margin_left = 2;
-                icbi.value = current_email_source.id;
-                this.iconComboBox1.Items.Add(icbi);
+                var source_item = new EmailAndParser.Main.IconComboBox.IconComboBoxItem();
+                source_item.text = "Email account: " + current_email_source.email_address;
+                source_item.icon_16x16 = this.imageList1.Images[0];
+                source_item.margin_left = 2;
+                source_item.value = current_email_source.id;
+                this.iconComboBox1.Items.Add(source_item);
 
                 // Keeps only the filters whose source id equals this account's id.
                 List<EmailFilter>
@@ -54,29 +54,29 @@ namespace EmailAndParser.EmailParsers
 
                 foreach (var email_filter in email_filters)
                 {
-                    var icbi2 = new EmailAndParser.Main.IconComboBox.IconComboBoxItem();
-                    icbi2.text = "Email filter (apply) : " + email_filter.name;
+                    var apply_filter_item = new EmailAndParser.Main.IconComboBox.IconComboBoxItem();
+                    apply_filter_item.text = "Email filter (apply) : " + email_filter.name;
                     // The bold range starts right after "Email filter" (12 characters) and covers
                     // " (apply) : " (11 characters). Change both numbers if the prefix text
                     // changes.
-                    icbi2.text_range_bold_start = 12;
-                    icbi2.text_range_bold_length = 11;
-                    icbi2.margin_left = 23;
-                    icbi2.icon_16x16 = this.imageList1.Images[1];
-                    icbi2.value = email_filter.id;
-                    int i2 = this.iconComboBox1.Items.Add(icbi2);
+                    apply_filter_item.text_range_bold_start = 12;
+                    apply_filter_item.text_range_bold_length = 11;
+                    apply_filter_item.margin_left = 23;
+                    apply_filter_item.icon_16x16 = this.imageList1.Images[1];
+                    apply_filter_item.value = email_filter.id;
+                    this.iconComboBox1.Items.Add(apply_filter_item);
 
-                    var icbi3 = new EmailAndParser.Main.IconComboBox.IconComboBoxItem();
-                    icbi3.text = "Email filter (do not apply) : " + email_filter.name;
-                    icbi3.margin_left = 23;
-                    icbi3.text_range_bold_start = 12;
+                    var skip_filter_item = new EmailAndParser.Main.IconComboBox.IconComboBoxItem();
+                    skip_filter_item.text = "Email filter (do not apply) : " + email_filter.name;
+                    skip_filter_item.margin_left = 23;
+                    skip_filter_item.text_range_bold_start = 12;
                     // Here the 15 bold characters cover " (do not apply)".
-                    icbi3.text_range_bold_length = 15;
-                    icbi3.icon_16x16 = this.imageList1.Images[1];
+                    skip_filter_item.text_range_bold_length = 15;
+                    skip_filter_item.icon_16x16 = this.imageList1.Images[1];
                     // Each filter is listed twice, and the sign tells the entries apart. Filter 7
                     // gives value 7 for "apply" and -7 for "do not apply".
-                    icbi3.value = email_filter.id * -1;
-                    int i3 = this.iconComboBox1.Items.Add(icbi3);
+                    skip_filter_item.value = email_filter.id * -1;
+                    this.iconComboBox1.Items.Add(skip_filter_item);
                 }
             }
         }
@@ -98,14 +98,14 @@ namespace EmailAndParser.EmailParsers
             msg.LoadMessage(State.testing_parameters.email);
             this.emailEditor1.LoadWithMailBeeEmail(msg);
 
-            Type ttype = email_parser_being_modified.GetType();
+            Type parser_type = email_parser_being_modified.GetType();
             // Exact type match. A subclass of these parser types matches no branch and leaves the
             // parser type combo unchanged.
-            if (ttype == typeof(EmailParserEmpty))
+            if (parser_type == typeof(EmailParserEmpty))
             {
                 this.comboBoxParserType.SelectedItem = null;
             }
-            else if (ttype == typeof(EmailParserSimple))
+            else if (parser_type == typeof(EmailParserSimple))
             {
                 // Indexes 0, 1 and 2 follow the designer's item order: Simple, Expression
                 // Matching, Script-Based.
@@ -113,13 +113,13 @@ namespace EmailAndParser.EmailParsers
                 this.simpleEmailParserConfig1
                     .LoadEmailParser(email_parser_being_modified as EmailParserSimple);
             }
-            else if (ttype == typeof(EmailParserExpMatch))
+            else if (parser_type == typeof(EmailParserExpMatch))
             {
                 this.comboBoxParserType.SelectedItem = this.comboBoxParserType.Items[1];
                 this.expMatchEmailParserConfig1
                     .LoadEmailParser(email_parser_being_modified as EmailParserExpMatch);
             }
-            else if (ttype == typeof(EmailParserScript))
+            else if (parser_type == typeof(EmailParserScript))
             {
                 this.comboBoxParserType.SelectedItem = this.comboBoxParserType.Items[2];
                 this.scriptEmailParserConfig1
@@ -172,7 +172,7 @@ namespace EmailAndParser.EmailParsers
 
             MailBee.Mime.MailMessage modified_email = this.emailEditor1.GetEmailAsMailBeeEmail();
             var ms = new MemoryStream();
-            bool a = modified_email.SaveMessage(ms);
+            modified_email.SaveMessage(ms);
 
             return resulting_email_parser;
         }
@@ -211,7 +211,7 @@ namespace EmailAndParser.EmailParsers
                         this.expMatchEmailParserConfig1.Visible = false;
                         this.scriptEmailParserConfig1.Visible = false;
                         this.simpleEmailParserConfig1.Visible = true;
-                        this.label1.Visible = false;
+                        this.pictureBoxArrow.Visible = false;
                         this.label2.Visible = false;
                         break;
 
@@ -219,7 +219,7 @@ namespace EmailAndParser.EmailParsers
                         this.expMatchEmailParserConfig1.Visible = true;
                         this.scriptEmailParserConfig1.Visible = false;
                         this.simpleEmailParserConfig1.Visible = false;
-                        this.label1.Visible = false;
+                        this.pictureBoxArrow.Visible = false;
                         this.label2.Visible = false;
                         break;
 
@@ -227,7 +227,7 @@ namespace EmailAndParser.EmailParsers
                         this.expMatchEmailParserConfig1.Visible = false;
                         this.scriptEmailParserConfig1.Visible = true;
                         this.simpleEmailParserConfig1.Visible = false;
-                        this.label1.Visible = false;
+                        this.pictureBoxArrow.Visible = false;
                         this.label2.Visible = false;
                         break;
 
@@ -236,7 +236,7 @@ namespace EmailAndParser.EmailParsers
                         this.expMatchEmailParserConfig1.Visible = false;
                         this.scriptEmailParserConfig1.Visible = false;
                         this.simpleEmailParserConfig1.Visible = false;
-                        this.label1.Visible = true;
+                        this.pictureBoxArrow.Visible = true;
                         this.label2.Visible = true;
                         break;
                 }
@@ -246,7 +246,7 @@ namespace EmailAndParser.EmailParsers
                 this.expMatchEmailParserConfig1.Visible = false;
                 this.scriptEmailParserConfig1.Visible = false;
                 this.simpleEmailParserConfig1.Visible = false;
-                this.label1.Visible = true;
+                this.pictureBoxArrow.Visible = true;
                 this.label2.Visible = true;
             }
         }
@@ -258,8 +258,8 @@ namespace EmailAndParser.EmailParsers
             EmailParserBase email_parser = this.GetEmailParserAfterClosingTheDialog();
             // Saves the edited sample back into shared state for later dialogs.
             State.testing_parameters.email = this.emailEditor1.GetEmailAsEmailSourceEmail().EmlFile;
-            TestEmailParserDialog formm = new TestEmailParserDialog(email_parser, email);
-            formm.ShowDialog(this);
+            TestEmailParserDialog test_dialog = new TestEmailParserDialog(email_parser, email);
+            test_dialog.ShowDialog(this);
         }
 
         private void linkLabel_highlighting_forum_link_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
